@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The loading view.
+/// </summary>
+public class MenuLoadingPanelView : MonoBehaviour {
+}

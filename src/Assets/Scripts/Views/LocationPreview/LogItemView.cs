@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LogItemView : MonoBehaviour 
+{
+	public SpriteText textLabel;
+}

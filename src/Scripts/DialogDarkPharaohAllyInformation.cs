@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DialogDarkPharaohAllyInformation : DialogBase 
+{
+   
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DialogDarkPharaohDrPratleyMissing : DialogBase
+{
+	public SpriteText DrPratleyInformation;
+	public OriginDialogIconView DialogIconView;
+}

@@ -1,0 +1,4 @@
+public interface IDialogDieParent
+{
+	DiceView Dice {get;}
+}

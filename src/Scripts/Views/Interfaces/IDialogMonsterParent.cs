@@ -1,0 +1,4 @@
+public interface IDialogMonsterParent
+{
+	void CompleteTaskWithInventory(Task completedTask, InventoryItem itemUsed);
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+
+public interface IDialogRerollParent : IDialogDieParent
+{
+	void ReRollDice(List<Die> toReroll);
+}

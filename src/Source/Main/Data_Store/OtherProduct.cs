@@ -1,0 +1,11 @@
+public enum OtherProduct
+{
+	None,
+	HTMF,
+	StarWarsDice,
+	ElderSignBoardGame,
+	ArkhamHorror,
+	MansionsOfMadness,
+	CallOfCthulhu,
+	BattleloreCommand
+}

@@ -1,0 +1,5 @@
+public interface ISaveLoadWithPrefix
+{
+	bool Save(string prefix);
+	bool Load(string prefix);
+}
