@@ -1224,7 +1224,7 @@ public class GameModel
 
         foreach (Investigator curInvest in investigators)
         {
-            if (curInvest.Status == Investigator.InvestigatorStatus.InGame)
+            if (curInvest.Status == Investigator.InvestigatorState.Playable)
             {
                 retVal.Add(curInvest);
             }
@@ -1247,7 +1247,7 @@ public class GameModel
         {
             if (curInvest.Location != null && 
                 curInvest.Location.ID == idToCheck && 
-                curInvest.Status == Investigator.InvestigatorStatus.InGame)
+                curInvest.Status == Investigator.InvestigatorState.Playable)
             {
                 retVal.Add(curInvest);
             }
@@ -1275,7 +1275,7 @@ public class GameModel
         {
             int indexToCheck    = (activeInvestigatorIndex - index + investigators.Count) % investigators.Count;
 
-            if (investigators[indexToCheck].Status == Investigator.InvestigatorStatus.InGame)
+            if (investigators[indexToCheck].Status == Investigator.InvestigatorState.Playable)
             {
                 activeInvestigatorIndex = indexToCheck;
                 activeInvestigator      = investigators[indexToCheck];
@@ -1311,7 +1311,7 @@ public class GameModel
 
         for (int loopIndex = 0; loopIndex < numInvestigators; loopIndex++)
         {
-            if (investigators[(activeInvestigatorIndex + loopIndex) % investigators.Count].Status == Investigator.InvestigatorStatus.InGame)
+            if (investigators[(activeInvestigatorIndex + loopIndex) % investigators.Count].Status == Investigator.InvestigatorState.Playable)
             {
                 activeInvestigatorIndex = (activeInvestigatorIndex + loopIndex) % investigators.Count;
                 activeInvestigator      = investigators[activeInvestigatorIndex];
@@ -2215,7 +2215,7 @@ public class GameModel
             case GameNotification.GameNotificationType.SanityAnyFull:
                 foreach (Investigator curInvest in investigators)
                 {
-                    if (curInvest.CurrentSanity < curInvest.MaxSanity && curInvest.Status == Investigator.InvestigatorStatus.InGame)
+                    if (curInvest.CurrentSanity < curInvest.MaxSanity && curInvest.Status == Investigator.InvestigatorState.Playable)
                     {
                         return true;
                     }
@@ -2234,7 +2234,7 @@ public class GameModel
             case GameNotification.GameNotificationType.StaminaAnyFull:
                 foreach (Investigator curInvest in investigators)
                 {
-                    if (curInvest.CurrentStamina < curInvest.MaxStamina && curInvest.Status == Investigator.InvestigatorStatus.InGame)
+                    if (curInvest.CurrentStamina < curInvest.MaxStamina && curInvest.Status == Investigator.InvestigatorState.Playable)
                     {
                         return true;
                     }

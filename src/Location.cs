@@ -247,6 +247,7 @@ public class Location {
         DwellerInDarkness,
         TheCrawlingChaos,
         TheBlackDemon,
+        ArchaicGlyphsPlateau,
         Num_Locations
     }
     public enum LocationType

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Challenges;
 
 
 // This class is a new, and highly custom dialog designed to inform the player

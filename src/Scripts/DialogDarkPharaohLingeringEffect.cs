@@ -1,5 +1,4 @@
 using UnityEngine;
-using Challenges;
 
 public class DialogDarkPharaohLingeringEffect : DialogBase
 {

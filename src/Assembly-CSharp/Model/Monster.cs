@@ -14,7 +14,9 @@ public class LocationEffect
         AtMidnight,
         OnActive,
         OnInactive,
-        GainAlly
+        GainAlly,
+        LoseGame,
+        ActionRequired
     }
 
     public enum EffectConditional

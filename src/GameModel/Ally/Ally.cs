@@ -6,6 +6,7 @@ public class Ally {
         FORTUNE_TELLER = 4, HISTORIAN = 5, RESEARCHER = 6, EGYPTOLOGY_CONSULTANT = 7,
         EMISSARY = 8,
         EXPEDITION_LEADER = 20,
+        Nyarlathotep,
     };
     public enum AllyState : int {NORMAL = 0, LOCKED = 1, DEAD = 2, INSANE = 3};
     const string kAnimDead = "Bloody";

@@ -45,7 +45,7 @@ public class AllyLockManager {
 
 		foreach (LocationEffect effect in effects)
 		{
-			if (effect.Timing == LocationEffect.Timings.ActionRequired)
+			if (effect.Timing == LocationEffect.EffectTiming.ActionRequired)
 				foreach (GameNotification effectGN in effect.Effects)
 					if (effectGN.ID == GameNotification.GameNotificationType.GlobalLockAllies)
 						GameNotificationProcessor.Instance.PostNotification(new GameNotification

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ArkhamHorrorHANC;
 
 /// <summary>
 /// Ancient Queen of Egypt: Nyarlathotep.

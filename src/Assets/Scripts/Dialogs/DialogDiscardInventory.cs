@@ -145,7 +145,7 @@ public class DialogDiscardInventory : DialogBase
                 discardableInventory.Clear();
                 foreach (InventoryItem item in playerInventory)
                 {
-                    if (item.Type == InventoryItem.InventoryType.Common || item.Type == InventoryItem.InventoryType.Spell || item.Type == InventoryItem.InventoryType.Clue)
+                    if (item.Type == InventoryItem.InventoryType.CommonItem || item.Type == InventoryItem.InventoryType.Spell || item.Type == InventoryItem.InventoryType.Clue)
                         discardableInventory.Add(item);
                 }
                 buttonCancel.Hide(false);
@@ -167,7 +167,7 @@ public class DialogDiscardInventory : DialogBase
                 descriptionText = Localization.GetString(Localization.StringKey.LocationEffect_DiscardCommonOrDevoured);
                 foreach (InventoryItem item in playerInventory)
                 {
-                    if (item.Type == InventoryItem.InventoryType.Common)
+                    if (item.Type == InventoryItem.InventoryType.CommonItem)
                         discardableInventory.Add(item);
                 }
                 buttonCancel.Hide(true);

@@ -247,7 +247,7 @@ public class ScoreKeeper {
 		numDead = 0;
 		List<Investigator> investigatorList = GameModel.Instance.GetAllInvestigators ();
 		foreach ( Investigator inv in investigatorList ) {
-			if (inv.Status != Investigator.InvestigatorStatus.Alive)
+			if (inv.Status != Investigator.InvestigatorState.Playable)
 				numDead++;
 		}
 

@@ -539,7 +539,7 @@ public class DialogViewController : MonoBehaviour
 			this.animShadeDice.Stop();
 		}
 
-		if(toShow.shadeType == DialogBase.DialogShadeType.Normal)
+		if(toShow.shadeType == DialogBase.DialogShadeType.All)
 		{
 			if(this.imageShadeSansDice.gameObject.activeInHierarchy)
 			{

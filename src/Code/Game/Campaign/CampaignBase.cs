@@ -424,7 +424,7 @@ public abstract class CampaignBase {
 	virtual protected void SetupDoomTrack() {Debug.Log("CampaignBase.SetupDoomTrack()");}
 
 	virtual protected void DoomTrackFull() {
-		if(GameModel.Instance.EndReason == GameModel.GameEndReason.NONE)
+		if(GameModel.Instance.EndReason == GameModel.GameOverReason.None)
 		{
 			GameNotificationProcessor.Instance.PostNotification(new GameNotification(GameNotification.GameNotificationType.GameOver_DoomTrackFilled), this);
 		}

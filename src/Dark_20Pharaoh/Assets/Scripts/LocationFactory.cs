@@ -141,7 +141,7 @@ public partial class LocationFactory
         locationEffect = new LocationEffect(LocationEffect.EffectTiming.Terror, Localization.GetString(Localization.StringKey.LocationEffect_AddDoom1), toAddLocationEvents);
 
         // Campaign 
-        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Resolve, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale1BattleComplete) }));
+        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Success, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale1BattleComplete) }));
     }
 
     private static void GodOfTheBloodyTongue()
@@ -177,7 +177,7 @@ public partial class LocationFactory
         toAddLocationEvents = new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.Ally_Lost) };
         locationEffect = new LocationEffect(LocationEffect.EffectTiming.Terror, Localization.GetString(Localization.StringKey.LocationEffect_LoseAlly), toAddLocationEvents);
         // Campaign 
-        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Resolve, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
+        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Success, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
     }
 
     private static void DwellerInDarkness()
@@ -215,7 +215,7 @@ public partial class LocationFactory
         toAddFails.Add(new GameNotification(GameNotification.GameNotificationType.SanityCurrent, -1));
 
         // Campaign 
-        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Resolve, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
+        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Success, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
     }
 
     private static void TheCrawlingChaos()
@@ -250,7 +250,7 @@ public partial class LocationFactory
         toAddFails.Add(new GameNotification(GameNotification.GameNotificationType.StaminaCurrent, -1));
 
         // Campaign 
-        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Resolve, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
+        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Success, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
     }
 
     private static void HaunterOfTheDark()
@@ -284,8 +284,8 @@ public partial class LocationFactory
         toAddFails.Add(new GameNotification(GameNotification.GameNotificationType.Doom));
 
         // Campaign 
-        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Resolve, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
-        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Failed, Localization.GetString(Localization.StringKey.LocationEffect_FailLocation),
+        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Success, string.Empty, new List<GameNotification> { new GameNotification(GameNotification.GameNotificationType.ProgressCampaign_DarkPharaoh_Finale2BattleComplete) }));
+        additionalLocationEffects.Add(new LocationEffect(LocationEffect.EffectTiming.Terror, Localization.GetString(Localization.StringKey.LocationEffect_FailLocation),
             new List<GameNotification> {
             new GameNotification(GameNotification.GameNotificationType.TerrorLocationFail, 1)
             }));

@@ -602,7 +602,7 @@ public class MidnightViewController : MonoBehaviour {
 				continue;
 			}
 			// Investigator is defeated or inactive
-			if( investigator.Status != GameModel.InvestigatorModel.InvestigatorStatus.Active ) {
+			if( investigator.Status != Investigator.InvestigatorState.Playable ) {
 				continue;
 			}
 
@@ -628,7 +628,7 @@ public class MidnightViewController : MonoBehaviour {
 
 	private void InvestigatorAbilityFired( Investigator modelInvestigator ) {
 		InventoryItem toShow = modelInvestigator.GetInvestigatorMidnightAbility();
-		DialogViewController.Instance.ShowDialogForInventoryType( toShow, modelInvestigator );
+		DialogViewController.Instance.ShowDialogForInventoryType( toShow, modelInvestigator, null );
 	}
 
 	private System.Collections.IEnumerator CoroutineProcessMonsterEffect( Monster toProcess ) {

@@ -41,7 +41,7 @@ public class DialogIthaquaStormEffect : DialogBase
 
         if (campaign != null)
         {
-            int activeLocationId = GameModel.Instance.ActiveLocation.ID;
+            Location.LocationID activeLocationId = GameModel.Instance.ActiveLocation.ID;
             stormToDisplay = campaign.GetStormEffectTypeForLocation(activeLocationId);
             notificationToPost.AddRange(campaign.GetStormNotificationsForLocation(activeLocationId));            
         }
@@ -83,7 +83,7 @@ public class DialogIthaquaStormEffect : DialogBase
         {
             textFlavor.Text = Localization.GetString(Localization.StringKey.UI_DialogIthaquaStorm_Supply);
         }
-        else if (stormToDisplay == CampaignIthaqua.StormEffectType.Threat)
+        else if (stormToDisplay == CampaignIthaqua.StormEffectType.Devoured)
         {
             textFlavor.Text = Localization.GetString(Localization.StringKey.UI_DialogIthaquaStorm_Devoured);
         }

@@ -220,7 +220,7 @@ public class GameController : MonoBehaviour
         }
 
         endTurnProcessing = false;
-        if (GameModel.Instance.ActiveInvestigator.Status != Investigator.InvestigatorStatus.Dying)
+        if (GameModel.Instance.ActiveInvestigator.Status == Investigator.InvestigatorState.Playable)
         {
             yield return new WaitForSeconds(header.transitionBlinds.AnimateBlindsStandardSpeed(1f));
             StartAdvanceClockSequence();
@@ -363,7 +363,7 @@ public class GameController : MonoBehaviour
     }
     protected IEnumerator CoroutineLocationSuccessSequence() {
 
-        if (GameModel.Instance.ActiveInvestigator.Status != Investigator.InvestigatorStatus.Dying)
+        if (GameModel.Instance.ActiveInvestigator.Status == Investigator.InvestigatorState.Playable)
         {
             StartAdvanceClockSequence();
         }
@@ -460,7 +460,7 @@ public class GameController : MonoBehaviour
         {
             yield return null;
         }
-        if (model.ActiveInvestigator.Status != Investigator.InvestigatorStatus.Dying)
+        if (model.ActiveInvestigator.Status == Investigator.InvestigatorState.Playable)
         {
             yield return new WaitForSeconds(header.transitionBlinds.AnimateBlindsStandardSpeed(1f));
             StartAdvanceClockSequence();

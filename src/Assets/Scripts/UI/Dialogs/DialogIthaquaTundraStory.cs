@@ -97,7 +97,7 @@ public class DialogIthaquaTundraStory : DialogBase
 	protected IEnumerator CoroutineShowInitial()
 	{
 		HeaderViewController hVC = GameObject.FindGameObjectWithTag(HeaderViewController.kTag).GetComponent<HeaderViewController>();
-		yield return new WaitForSeconds(hVC.transitionBlinds.AnimateBlindsStandardSpeed());
+		yield return new WaitForSeconds(hVC.transitionBlinds.AnimateBlindsStandardSpeed(1f));
 		hVC.PendingPortalQty = 0;
 		hVC.SetInputEnabled(false);
 				
@@ -151,7 +151,7 @@ public class DialogIthaquaTundraStory : DialogBase
 	
 	protected IEnumerator CoroutineAnimateHide()
 	{
-		float fDuration = GameObject.FindGameObjectWithTag(HeaderViewController.kTag).GetComponent<HeaderViewController>().transitionBlinds.AnimateBlindsStandardSpeed();
+		float fDuration = GameObject.FindGameObjectWithTag(HeaderViewController.kTag).GetComponent<HeaderViewController>().transitionBlinds.AnimateBlindsStandardSpeed(1f);
 		yield return new WaitForSeconds(fDuration);
 		
 		// Return the camera to its starting position now that we're reloading the world map.
@@ -408,7 +408,7 @@ public class DialogIthaquaTundraStory : DialogBase
 	protected IEnumerator CoroutineAnimatePathMarkerForCurrent()
 	{
 		HeaderViewController hVC = GameObject.FindGameObjectWithTag(HeaderViewController.kTag).GetComponent<HeaderViewController>();
-		yield return new WaitForSeconds(hVC.transitionBlinds.AnimateBlindsStandardSpeed());
+		yield return new WaitForSeconds(hVC.transitionBlinds.AnimateBlindsStandardSpeed(1f));
 		
 		List<Investigator> otherInvestigators = new List<Investigator>();
 		List<Investigator> allInvestigators = game.GetAllInvestigators();

@@ -1108,7 +1108,7 @@ public class LocationPlayViewController : MonoBehaviour
 				ShowEntryEffectDialog();
 				break;
 			}
-			else if(showFor.Timing == LocationEffect.EffectTiming.Always)
+			else if(showFor.Timing == LocationEffect.EffectTiming.Immediate)
 			{
 				foreach(GameNotification note in showFor.Effects)
 				{

@@ -31,7 +31,7 @@ public class AllyView : MonoBehaviour
         ImageDatabase.LoadAlly (id, imageAlly);
         this.AllyId = id;
 
-        if (id == Ally.AllyID.Unknown && hideOnEmpty == true) {
+        if (id == Ally.AllyID.NONE && hideOnEmpty == true) {
             gameObject.SetActive (false);
         }
 

@@ -48,7 +48,7 @@ public class DialogAncientOneAwakeController : DialogBase {
 		
 		List<Investigator> allInvestigators = GameModel.Instance.GetAllInvestigators();
 		foreach( Investigator investigator in allInvestigators ) {
-			if( investigator.Status != Investigator.InvestigatorStatus.Normal )
+			if( investigator.Status != Investigator.InvestigatorState.Playable )
 				continue;
 				
 			investigator.AffectStamina( -1 * investigator.CurrentStamina );

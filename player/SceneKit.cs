@@ -1,0 +1,60 @@
+// Puts the real components of a scene together in code, as the editor's scene files would.
+using UnityEngine;
+
+public static class SceneKit
+{
+	static GameObject prefabHolder;
+
+	public static GameObject Root(string name, string tag = null)
+	{
+		GameObject go = new GameObject(name);
+		if (tag != null)
+			go.tag = tag;
+		return go;
+	}
+
+	public static T Root<T>(string name, string tag = null) where T : Component
+	{
+		return Root(name, tag).AddComponent<T>();
+	}
+
+	public static GameObject Child(GameObject parent, string name, string tag = null)
+	{
+		GameObject go = Root(name, tag);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	public static T Add<T>(GameObject parent, string name, string tag = null) where T : Component
+	{
+		return Child(parent, name, tag).AddComponent<T>();
+	}
+
+	public static T Add<T>(Component parent, string name, string tag = null) where T : Component
+	{
+		return Add<T>(parent.gameObject, name, tag);
+	}
+
+	// A prefab lives under an inactive holder: it never runs, and Instantiate gives an active clone at the root.
+	public static GameObject Prefab(string name)
+	{
+		if (prefabHolder == null)
+		{
+			prefabHolder = Root("Prefabs");
+			prefabHolder.SetActive(false);
+		}
+		return Child(prefabHolder, name);
+	}
+
+	public static T Prefab<T>(string name) where T : Component
+	{
+		return Prefab(name).AddComponent<T>();
+	}
+
+	// The main camera sits under a rig, as the game moves the rig and reads Camera.main.transform.parent.
+	public static Camera MainCamera(string rigName = "CameraRig")
+	{
+		GameObject rig = Root(rigName);
+		return Add<Camera>(rig, "Main Camera", "MainCamera");
+	}
+}
