@@ -232,6 +232,7 @@ public static class MainMenuScene
 		MenuAncientOnePickOptionView option = SceneKit.Prefab<MenuAncientOnePickOptionView>("AncientOneOption");
 		option.gameObject.AddComponent<UIListItem>();
 		option.buttonSelected = Scenes.Radio(option, "ButtonSelected", option, "OptionSelected", kGroupAncientOnes);
+		option.buttonSelected.useParentForGrouping = false;
 		option.imagePicture = SceneKit.Add<PackedSprite>(option, "ImagePicture");
 		option.imageLock = SceneKit.Add<PackedSprite>(option, "ImageLock");
 		return option;
@@ -262,6 +263,7 @@ public static class MainMenuScene
 			// The portrait's radio button is a direct child of the drag view: a drop finds the view as its parent.
 			MenuInvestigatorPickDragView choice = SceneKit.Add<MenuInvestigatorPickDragView>(choices, "Choice" + i);
 			choice.buttonSelected = Scenes.Radio(choice, "ButtonSelected", panel, "InvestigatorSelected", kGroupInvestigators);
+			choice.buttonSelected.useParentForGrouping = false;
 			choice.imageLocked = SceneKit.Add<PackedSprite>(choice, "ImageLocked");
 			choice.meshInactive = Scenes.Mesh(choice, "MeshInactive");
 			panel.investigatorChoices.Add(choice);
@@ -277,6 +279,7 @@ public static class MainMenuScene
 			slotButton.scriptWithMethodToInvoke = panel;
 			slotButton.methodToInvoke = "InvestigatorSelected";
 			slotButton.radioGroup = kGroupInvestigators;
+			slotButton.useParentForGrouping = false;
 			MenuInvestigatorPickDropTargetView slot = slotObject.AddComponent<MenuInvestigatorPickDropTargetView>();
 			slot.buttonSelected = slotButton;
 			panel.pickedInvestigators.Add(slot);

@@ -191,6 +191,7 @@ public class UIRadioBtn : AutoSpriteControlBase
 	static readonly List<UIRadioBtn> s_radios = new List<UIRadioBtn>();
 
 	public int radioGroup;
+	public bool useParentForGrouping = true;
 	protected bool btnValue;
 
 	// Setting true pops the other buttons of the group; the change delegate fires only on a change.
@@ -206,7 +207,7 @@ public class UIRadioBtn : AutoSpriteControlBase
 			{
 				foreach (UIRadioBtn other in s_radios.ToArray())
 				{
-					if (other != this && other.radioGroup == radioGroup && other.transform.parent == transform.parent)
+					if (other != this && other.radioGroup == radioGroup && (useParentForGrouping ? other.transform.parent == transform.parent : !other.useParentForGrouping))
 					{
 						other.Value = false;
 					}
