@@ -138,6 +138,7 @@ public class CommandLine
 	{
 		StringBuilder views = new StringBuilder();
 		StringBuilder controls = new StringBuilder();
+		StringBuilder pictures = new StringBuilder();
 		List<string> texts = new List<string>();
 		foreach (Component component in Components(go))
 		{
@@ -162,8 +163,13 @@ public class CommandLine
 				if (!string.IsNullOrEmpty(spriteText.Text) && !texts.Contains(spriteText.Text) && !IsControlLabel(spriteText))
 					texts.Add(spriteText.Text);
 			}
+			else if (component is SpriteBase sprite && !sprite.IsHidden() && sprite.GetCurAnim() != null)
+			{
+				// The picture a sprite shows is its current clip: a die's face, an icon.
+				pictures.Append(" <").Append(sprite.GetCurAnim().name).Append('>');
+			}
 		}
-		StringBuilder line = views.Append(controls);
+		StringBuilder line = views.Append(controls).Append(pictures);
 		foreach (string t in texts)
 			line.Append(" \"").Append(t.Replace("\n", "\\n")).Append('"');
 		return line.ToString();

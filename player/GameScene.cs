@@ -1,6 +1,7 @@
 // Builds the Game scene (loaded additively onto Loading): the game controller and its view controllers, the header, the dialogs, the help guide, the nameplate and the camera rig.
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneKit;
 
 public static partial class GameScene
 {
@@ -57,74 +58,10 @@ public static partial class GameScene
 	// The in-game copy of the help guide (the pause dialog opens it); its pages stay closed until shown.
 	static void BuildHelp()
 	{
-		GameObject helpObject = SceneKit.Root("HelpGuide", HelpViewController.kTag);
-		helpObject.transform.position = kHelpPos;
-		HelpViewController help = helpObject.AddComponent<HelpViewController>();
-		help.parentHelp = SceneKit.Child(helpObject, "parentHelp");
-		help.buttonNext = Button(help.parentHelp, "buttonNext", help, "NextTopic");
-		help.buttonPrev = Button(help.parentHelp, "buttonPrev", help, "PrevTopic");
-		help.buttonClose = Button(help.parentHelp, "buttonClose", help, "CloseHelp");
-		help.buttonPlayVideo = Button(help.parentHelp, "buttonPlayVideo", help, "PlayVideoForHelp");
-		help.listTableOfContents = SceneKit.Add<UIScrollList>(help.parentHelp, "listTableOfContents");
-		help.listTableOfContents.scriptWithMethodToInvoke = help;
-		help.listTableOfContents.methodToInvokeOnSelect = "ListItemSelected";
-		GameObject listItem = SceneKit.Prefab("HelpListItem");
-		listItem.AddComponent<UIListItem>();
-		help.prefabListItem = listItem;
-		help.pageSpawnPoint = SceneKit.Child(help.parentHelp, "pageSpawnPoint").transform;
-		help.parentHelp.SetActive(false);
+		MainMenuScene.BuildHelpGuide().transform.position = kHelpPos;
 	}
 
 	// ---------------------------------------------------------------- helpers
-
-	// A control the editor wired to a handler: a tap runs target.Invoke(method).
-	static T Control<T>(GameObject parent, string name, MonoBehaviour target, string method) where T : AutoSpriteControlBase
-	{
-		T control = SceneKit.Add<T>(parent, name);
-		control.scriptWithMethodToInvoke = target;
-		control.methodToInvoke = method;
-		return control;
-	}
-
-	static UIButton Button(GameObject parent, string name, MonoBehaviour target, string method)
-	{
-		return Control<UIButton>(parent, name, target, method);
-	}
-
-	static UIButton Button(Component parent, string name, MonoBehaviour target, string method)
-	{
-		return Control<UIButton>(parent.gameObject, name, target, method);
-	}
-
-	static UIRadioBtn Radio(GameObject parent, string name, MonoBehaviour target, string method, int group)
-	{
-		UIRadioBtn radio = Control<UIRadioBtn>(parent, name, target, method);
-		radio.radioGroup = group;
-		return radio;
-	}
-
-	static UIRadioBtn Radio(Component parent, string name, MonoBehaviour target, string method, int group)
-	{
-		return Radio(parent.gameObject, name, target, method, group);
-	}
-
-	static UIStateToggleBtn Toggle(Component parent, string name, MonoBehaviour target, string method)
-	{
-		return Control<UIStateToggleBtn>(parent.gameObject, name, target, method);
-	}
-
-	// A textured quad: the code reads its MeshFilter's mesh and the Renderer's material beside it.
-	static MeshFilter Mesh(GameObject parent, string name)
-	{
-		MeshFilter mesh = SceneKit.Add<MeshFilter>(parent, name);
-		mesh.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-		return mesh;
-	}
-
-	static MeshFilter Mesh(Component parent, string name)
-	{
-		return Mesh(parent.gameObject, name);
-	}
 
 	static List<T> Many<T>(Component parent, string prefix, int count) where T : Component
 	{

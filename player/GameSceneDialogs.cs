@@ -1,6 +1,7 @@
 // The Game scene's dialog manager with every dialog it shows, each a child object carrying its dialog component.
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneKit;
 
 public static partial class GameScene
 {

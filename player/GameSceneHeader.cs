@@ -1,5 +1,6 @@
 // The Game scene's header: the active investigator, the Ancient One, the doom clock, the dice pool, the campaign HUDs and the transition blinds.
 using UnityEngine;
+using static SceneKit;
 
 public static partial class GameScene
 {

@@ -1,6 +1,7 @@
 // The Game scene's location pick: the map with its location pins, the arrows and Play, and the preview pane with the entrance's shops.
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneKit;
 
 public static partial class GameScene
 {

@@ -1,5 +1,7 @@
 // The Game scene's location play (tasks, info pane, assists, the dice tray with the roll button and the vortex) and the midnight screen.
+using System.Collections.Generic;
 using UnityEngine;
+using static SceneKit;
 
 public static partial class GameScene
 {
@@ -89,7 +91,7 @@ public static partial class GameScene
 		MidnightViewController midnight = midnightObject.AddComponent<MidnightViewController>();
 		midnight.transformCamera = SceneKit.Child(midnightObject, "transformCamera").transform;
 		midnight.transformCamera.position = kMidnightCameraPos;
-		midnight.otherInvestigatorViews = new System.Collections.Generic.List<InvestigatorSelectFullView>();
+		midnight.otherInvestigatorViews = new List<InvestigatorSelectFullView>();
 		for (int i = 0; i < kMaxInvestigators - 1; i++)
 			midnight.otherInvestigatorViews.Add(InvestigatorSelect<InvestigatorSelectFullView>(midnight, "otherInvestigator" + (i + 1), 10));
 		midnight.effectViews = Many<ResultView>(midnight, "effectView", 6);

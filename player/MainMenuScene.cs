@@ -39,7 +39,7 @@ public static class MainMenuScene
 		menu.ancientOnePanelView = ancientOnePanel;
 		menu.helpPanel = BuildHelpPanel(menuObject);
 		menu.uiManager = uiManager;
-		menu.meshWipePanel = Scenes.Mesh(menu, "WipePanel");
+		menu.meshWipePanel = SceneKit.Mesh(menu, "WipePanel");
 		menu.dialogMainMenu = dialogMainMenu;
 		menu.dialogStore = dialogStore;
 		menu.dialogIAP = dialogStore.ExpansionPurchaseDialog;
@@ -49,7 +49,7 @@ public static class MainMenuScene
 	static void BuildVideoCanvas()
 	{
 		VideoCanvasView video = SceneKit.Root<VideoCanvasView>("VideoCanvas", VideoCanvasView.kTag);
-		video.loadingButton = Scenes.Button<UIButton>(video, "LoadingButton", video, "SkipVideoTapped");
+		video.loadingButton = SceneKit.Control<UIButton>(video, "LoadingButton", video, "SkipVideoTapped");
 		video.canvasBG = SceneKit.Child(video.gameObject, "CanvasBG");
 		video.screenArea = SceneKit.Child(video.gameObject, "ScreenArea");
 		video.sourceVideoAudio = SceneKit.Add<AudioSource>(video, "VideoAudio");
@@ -68,10 +68,10 @@ public static class MainMenuScene
 		help.listTableOfContents.methodToInvokeOnSelect = "ListItemSelected";
 		help.prefabListItem = SceneKit.Prefab<UIListItem>("HelpListItem").gameObject;
 
-		help.buttonPrev = Scenes.Button<UIButton>(parentHelp, "ButtonPrev", help, "PrevTopic");
-		help.buttonNext = Scenes.Button<UIButton>(parentHelp, "ButtonNext", help, "NextTopic");
-		help.buttonPlayVideo = Scenes.Button<UIButton>(parentHelp, "ButtonPlayVideo", help, "PlayVideoForHelp");
-		help.buttonClose = Scenes.Button<UIButton>(parentHelp, "ButtonClose", help, "CloseHelp");
+		help.buttonPrev = SceneKit.Control<UIButton>(parentHelp, "ButtonPrev", help, "PrevTopic");
+		help.buttonNext = SceneKit.Control<UIButton>(parentHelp, "ButtonNext", help, "NextTopic");
+		help.buttonPlayVideo = SceneKit.Control<UIButton>(parentHelp, "ButtonPlayVideo", help, "PlayVideoForHelp");
+		help.buttonClose = SceneKit.Control<UIButton>(parentHelp, "ButtonClose", help, "CloseHelp");
 		help.pageSpawnPoint = SceneKit.Child(parentHelp, "PageSpawnPoint").transform;
 
 		// Shown by Show(); Showing reads whether it is active.
@@ -91,21 +91,21 @@ public static class MainMenuScene
 	{
 		MenuMainPanelView panel = SceneKit.Add<MenuMainPanelView>(menuObject, "MainPanel");
 
-		panel.buttonPlay = Scenes.Button<UIButton>(panel, "ButtonPlay", panel, "ButtonPlayPressed");
-		panel.buttonStore = Scenes.Button<UIButton>(panel, "ButtonStore", panel, "ButtonStorePressed");
-		panel.buttonOptions = Scenes.Button<UIButton>(panel, "ButtonOptions", panel, "ButtonOptionsPressed");
-		panel.buttonHelp = Scenes.Button<UIButton>(panel, "ButtonHelp", panel, "ButtonHelpPressed");
-		panel.buttonExit = Scenes.Button<UIButton>(panel, "ButtonExit", panel, "ButtonExitPressed");
+		panel.buttonPlay = SceneKit.Control<UIButton>(panel, "ButtonPlay", panel, "ButtonPlayPressed");
+		panel.buttonStore = SceneKit.Control<UIButton>(panel, "ButtonStore", panel, "ButtonStorePressed");
+		panel.buttonOptions = SceneKit.Control<UIButton>(panel, "ButtonOptions", panel, "ButtonOptionsPressed");
+		panel.buttonHelp = SceneKit.Control<UIButton>(panel, "ButtonHelp", panel, "ButtonHelpPressed");
+		panel.buttonExit = SceneKit.Control<UIButton>(panel, "ButtonExit", panel, "ButtonExitPressed");
 
-		panel.buttonOptionsView = Scenes.Radio(panel, "ButtonOptionsView", panel, "ButtonOptionsSelected", kGroupOptionsMenu);
-		panel.buttonScoresView = Scenes.Radio(panel, "ButtonScoresView", panel, "ButtonScoresSelected", kGroupOptionsMenu);
-		panel.buttonCreditsView = Scenes.Radio(panel, "ButtonCreditsView", panel, "ButtonCreditsSelected", kGroupOptionsMenu);
-		panel.buttonBack = Scenes.Button<UIButton>(panel, "ButtonBack", panel, "ButtonOptionsBackSelected");
+		panel.buttonOptionsView = SceneKit.Radio(panel, "ButtonOptionsView", panel, "ButtonOptionsSelected", kGroupOptionsMenu);
+		panel.buttonScoresView = SceneKit.Radio(panel, "ButtonScoresView", panel, "ButtonScoresSelected", kGroupOptionsMenu);
+		panel.buttonCreditsView = SceneKit.Radio(panel, "ButtonCreditsView", panel, "ButtonCreditsSelected", kGroupOptionsMenu);
+		panel.buttonBack = SceneKit.Control<UIButton>(panel, "ButtonBack", panel, "ButtonOptionsBackSelected");
 
-		panel.buttonExpansionsView = Scenes.Radio(panel, "ButtonExpansionsView", panel, "ButtonExpansionsPressed", kGroupStoreMenu);
-		panel.buttonAppGamesView = Scenes.Radio(panel, "ButtonAppGamesView", panel, "ButtonAppGamesPressed", kGroupStoreMenu);
-		panel.buttonTabletopGamesView = Scenes.Radio(panel, "ButtonTabletopGamesView", panel, "ButtonTabletopGamesPressed", kGroupStoreMenu);
-		panel.buttonStoreToMainMenu = Scenes.Button<UIButton>(panel, "ButtonStoreToMainMenu", panel, "ButtonStoreBackPressed");
+		panel.buttonExpansionsView = SceneKit.Radio(panel, "ButtonExpansionsView", panel, "ButtonExpansionsPressed", kGroupStoreMenu);
+		panel.buttonAppGamesView = SceneKit.Radio(panel, "ButtonAppGamesView", panel, "ButtonAppGamesPressed", kGroupStoreMenu);
+		panel.buttonTabletopGamesView = SceneKit.Radio(panel, "ButtonTabletopGamesView", panel, "ButtonTabletopGamesPressed", kGroupStoreMenu);
+		panel.buttonStoreToMainMenu = SceneKit.Control<UIButton>(panel, "ButtonStoreToMainMenu", panel, "ButtonStoreBackPressed");
 
 		// The side menus wait off screen until they slide in, which enables them.
 		AutoSpriteControlBase[] sideMenus = {
@@ -131,10 +131,10 @@ public static class MainMenuScene
 	{
 		MenuOptionsView options = SceneKit.Add<MenuOptionsView>(panel, "OptionsView");
 		options.textTitle = SceneKit.Add<SpriteText>(options, "TextTitle");
-		options.toggleMusic = Scenes.Button<UIStateToggleBtn>(options, "ToggleMusic", options, "ToggleMusic");
-		options.toggleSFx = Scenes.Button<UIStateToggleBtn>(options, "ToggleSFx", options, "ToggleSFx");
-		options.toggleNewInvestigator = Scenes.Button<UIStateToggleBtn>(options, "ToggleNewInvestigator", options, "ToggleShowNewInvestigator");
-		options.toggleShowVideos = Scenes.Button<UIStateToggleBtn>(options, "ToggleShowVideos", options, "ToggleVideos");
+		options.toggleMusic = SceneKit.Control<UIStateToggleBtn>(options, "ToggleMusic", options, "ToggleMusic");
+		options.toggleSFx = SceneKit.Control<UIStateToggleBtn>(options, "ToggleSFx", options, "ToggleSFx");
+		options.toggleNewInvestigator = SceneKit.Control<UIStateToggleBtn>(options, "ToggleNewInvestigator", options, "ToggleShowNewInvestigator");
+		options.toggleShowVideos = SceneKit.Control<UIStateToggleBtn>(options, "ToggleShowVideos", options, "ToggleVideos");
 		return options;
 	}
 
@@ -142,7 +142,7 @@ public static class MainMenuScene
 	{
 		MenuScoresView scores = SceneKit.Add<MenuScoresView>(panel, "ScoresView");
 		scores.textScoresTitle = SceneKit.Add<SpriteText>(scores, "TextScoresTitle");
-		scores.buttonResetScores = Scenes.Button<UIButton>(scores, "ButtonResetScores", scores, "ShowResetDialog");
+		scores.buttonResetScores = SceneKit.Control<UIButton>(scores, "ButtonResetScores", scores, "ShowResetDialog");
 		scores.scoreViews = new List<MenuScoreItemView>();
 		for (int i = 1; i <= kScoreRows; i++)
 		{
@@ -162,9 +162,9 @@ public static class MainMenuScene
 		item.gameObject.AddComponent<UIListItem>();
 		item.TextName = SceneKit.Add<SpriteText>(item, "TextName");
 		item.TextPrice = SceneKit.Add<SpriteText>(item, "TextPrice");
-		item.MeshBanner = Scenes.Mesh(item, "Banner").GetComponent<MeshRenderer>();
+		item.MeshBanner = SceneKit.Mesh(item, "Banner").GetComponent<MeshRenderer>();
 		item.ImageTrophy = SceneKit.Add<PackedSprite>(item, "ImageTrophy");
-		item.buttonItem = Scenes.Button<UIButton>(item, "ButtonItem", item, "ExpansionTapped");
+		item.buttonItem = SceneKit.Control<UIButton>(item, "ButtonItem", item, "ExpansionTapped");
 		return item;
 	}
 
@@ -179,11 +179,11 @@ public static class MainMenuScene
 		store.parentFailure = SceneKit.Child(store.gameObject, "Failure");
 		store.textFailureLabel = SceneKit.Add<SpriteText>(store.parentFailure, "TextFailureLabel");
 		store.textFailureReason = SceneKit.Add<SpriteText>(store.parentFailure, "TextFailureReason");
-		store.buttonRetry = Scenes.Button<UIButton>(store.parentFailure, "ButtonRetry", store, "RetryStoreConnection");
+		store.buttonRetry = SceneKit.Control<UIButton>(store.parentFailure, "ButtonRetry", store, "RetryStoreConnection");
 
 		store.parentSuccess = SceneKit.Child(store.gameObject, "Success");
 		store.listExpansions = SceneKit.Add<UIScrollList>(store.parentSuccess, "ListExpansions");
-		store.buttonReloadPurchases = Scenes.Button<UIButton>(store.parentSuccess, "ButtonReloadPurchases", store, "RestorePurchases");
+		store.buttonReloadPurchases = SceneKit.Control<UIButton>(store.parentSuccess, "ButtonReloadPurchases", store, "RestorePurchases");
 		store.prefabListItem = itemPrefab;
 		return store;
 	}
@@ -220,9 +220,9 @@ public static class MainMenuScene
 			panel.doomTrack.Add(icon);
 		}
 
-		panel.buttonBack = Scenes.Button<UIButton>(panel, "ButtonBack", panel, "BackButtonPressed");
-		panel.buttonBuy = Scenes.Button<UIButton>(panel, "ButtonBuy", panel, "BuyExpansionPack");
-		panel.buttonNext = Scenes.Button<UIButton>(panel, "ButtonNext", panel, "NextButtonPressed");
+		panel.buttonBack = SceneKit.Control<UIButton>(panel, "ButtonBack", panel, "BackButtonPressed");
+		panel.buttonBuy = SceneKit.Control<UIButton>(panel, "ButtonBuy", panel, "BuyExpansionPack");
+		panel.buttonNext = SceneKit.Control<UIButton>(panel, "ButtonNext", panel, "NextButtonPressed");
 		return panel;
 	}
 
@@ -231,7 +231,7 @@ public static class MainMenuScene
 	{
 		MenuAncientOnePickOptionView option = SceneKit.Prefab<MenuAncientOnePickOptionView>("AncientOneOption");
 		option.gameObject.AddComponent<UIListItem>();
-		option.buttonSelected = Scenes.Radio(option, "ButtonSelected", option, "OptionSelected", kGroupAncientOnes);
+		option.buttonSelected = SceneKit.Radio(option, "ButtonSelected", option, "OptionSelected", kGroupAncientOnes);
 		option.buttonSelected.useParentForGrouping = false;
 		option.imagePicture = SceneKit.Add<PackedSprite>(option, "ImagePicture");
 		option.imageLock = SceneKit.Add<PackedSprite>(option, "ImageLock");
@@ -262,10 +262,10 @@ public static class MainMenuScene
 		{
 			// The portrait's radio button is a direct child of the drag view: a drop finds the view as its parent.
 			MenuInvestigatorPickDragView choice = SceneKit.Add<MenuInvestigatorPickDragView>(choices, "Choice" + i);
-			choice.buttonSelected = Scenes.Radio(choice, "ButtonSelected", panel, "InvestigatorSelected", kGroupInvestigators);
+			choice.buttonSelected = SceneKit.Radio(choice, "ButtonSelected", panel, "InvestigatorSelected", kGroupInvestigators);
 			choice.buttonSelected.useParentForGrouping = false;
 			choice.imageLocked = SceneKit.Add<PackedSprite>(choice, "ImageLocked");
-			choice.meshInactive = Scenes.Mesh(choice, "MeshInactive");
+			choice.meshInactive = SceneKit.Mesh(choice, "MeshInactive");
 			panel.investigatorChoices.Add(choice);
 		}
 
@@ -290,17 +290,17 @@ public static class MainMenuScene
 		panel.investigatorTabs = new List<UIRadioBtn>();
 		for (int i = 1; i <= kInvestigatorPages; i++)
 		{
-			UIRadioBtn tab = Scenes.Radio(tabs.transform, "Tab" + i, panel, "InvestigatorTabSelected", kGroupInvestigatorTabs);
+			UIRadioBtn tab = SceneKit.Radio(tabs.transform, "Tab" + i, panel, "InvestigatorTabSelected", kGroupInvestigatorTabs);
 			tab.Text = i.ToString();
 			panel.investigatorTabs.Add(tab);
 		}
 		panel.pagePips = SceneKit.Add<PipPageView>(panel, "PagePips");
-		panel.buttonPrevInvestigatorPage = Scenes.Button<UIButton>(panel, "ButtonPrevInvestigatorPage", panel, "PrevInvestigatorPage");
-		panel.buttonNextInvestigatorPage = Scenes.Button<UIButton>(panel, "ButtonNextInvestigatorPage", panel, "NextInvestigatorPage");
+		panel.buttonPrevInvestigatorPage = SceneKit.Control<UIButton>(panel, "ButtonPrevInvestigatorPage", panel, "PrevInvestigatorPage");
+		panel.buttonNextInvestigatorPage = SceneKit.Control<UIButton>(panel, "ButtonNextInvestigatorPage", panel, "NextInvestigatorPage");
 
-		panel.buttonBack = Scenes.Button<UIButton>(panel, "ButtonBack", panel, "BackButtonPressed");
-		panel.buttonBuy = Scenes.Button<UIButton>(panel, "ButtonBuy", panel, "BuyExpansionPack");
-		panel.buttonStart = Scenes.Button<UIButton>(panel, "ButtonStart", panel, "StartButtonPressed");
+		panel.buttonBack = SceneKit.Control<UIButton>(panel, "ButtonBack", panel, "BackButtonPressed");
+		panel.buttonBuy = SceneKit.Control<UIButton>(panel, "ButtonBuy", panel, "BuyExpansionPack");
+		panel.buttonStart = SceneKit.Control<UIButton>(panel, "ButtonStart", panel, "StartButtonPressed");
 		return panel;
 	}
 
@@ -318,8 +318,8 @@ public static class MainMenuScene
 		dialog.darkeningBG = BuildDarkening(dialog);
 		dialog.imageBG = SceneKit.Add<PackedSprite>(dialog, "ImageBG");
 		dialog.textDescription = SceneKit.Add<SpriteText>(dialog, "TextDescription");
-		dialog.buttonConfirm = Scenes.Button<UIButton>(dialog, "ButtonConfirm", dialog, "DialogConfirmed");
-		dialog.buttonCancel = Scenes.Button<UIButton>(dialog, "ButtonCancel", dialog, "DialogCancelled");
+		dialog.buttonConfirm = SceneKit.Control<UIButton>(dialog, "ButtonConfirm", dialog, "DialogConfirmed");
+		dialog.buttonCancel = SceneKit.Control<UIButton>(dialog, "ButtonCancel", dialog, "DialogCancelled");
 		return dialog;
 	}
 
@@ -332,9 +332,9 @@ public static class MainMenuScene
 
 		DialogAdditionalInformation information = SceneKit.Add<DialogAdditionalInformation>(dialog, "InformationDialog");
 		information.InformationDialog = dialog;
-		information.ImageRenderer = Scenes.Mesh(information, "Image").GetComponent<MeshRenderer>();
-		Scenes.Button<UIButton>(information, "ButtonImage", information, "ImagePressed");
-		Scenes.Button<UIButton>(information, "ButtonClose", dialog, "CloseDialog");
+		information.ImageRenderer = SceneKit.Mesh(information, "Image").GetComponent<MeshRenderer>();
+		SceneKit.Control<UIButton>(information, "ButtonImage", information, "ImagePressed");
+		SceneKit.Control<UIButton>(information, "ButtonClose", dialog, "CloseDialog");
 		dialog.InformationDialog = information;
 
 		IAPPurchaseDialog purchase = SceneKit.Add<IAPPurchaseDialog>(dialog, "ExpansionPurchaseDialog");
@@ -344,14 +344,14 @@ public static class MainMenuScene
 		purchase.parentFailView = SceneKit.Child(purchase.gameObject, "FailView");
 		purchase.textFailLabel = SceneKit.Add<SpriteText>(purchase.parentFailView, "TextFailLabel");
 		purchase.textFailError = SceneKit.Add<SpriteText>(purchase.parentFailView, "TextFailError");
-		purchase.buttonRetry = Scenes.Button<UIButton>(purchase.parentFailView, "ButtonRetry", purchase, "RetryStoreConnection");
+		purchase.buttonRetry = SceneKit.Control<UIButton>(purchase.parentFailView, "ButtonRetry", purchase, "RetryStoreConnection");
 		purchase.parentSuccessView = SceneKit.Child(purchase.gameObject, "SuccessView");
 		purchase.textTitle = SceneKit.Add<SpriteText>(purchase.parentSuccessView, "TextTitle");
 		purchase.textPrice = SceneKit.Add<SpriteText>(purchase.parentSuccessView, "TextPrice");
 		purchase.textDescription = SceneKit.Add<SpriteText>(purchase.parentSuccessView, "TextDescription");
 		purchase.textStatus = SceneKit.Add<SpriteText>(purchase.parentSuccessView, "TextStatus");
-		purchase.buttonBuy = Scenes.Button<UIButton>(purchase.parentSuccessView, "ButtonBuy", purchase, "PurchasePack");
-		purchase.buttonClose = Scenes.Button<UIButton>(purchase.parentSuccessView, "ButtonClose", purchase, "CloseDialog");
+		purchase.buttonBuy = SceneKit.Control<UIButton>(purchase.parentSuccessView, "ButtonBuy", purchase, "PurchasePack");
+		purchase.buttonClose = SceneKit.Control<UIButton>(purchase.parentSuccessView, "ButtonClose", purchase, "CloseDialog");
 		dialog.ExpansionPurchaseDialog = purchase;
 		return dialog;
 	}

@@ -13,7 +13,7 @@ public static class ResultsScene
 
 		ResultsViewController results = SceneKit.Root<ResultsViewController>("Results", ResultsViewController.kTag);
 		results.imageBlackWipe = SceneKit.Add<PackedSprite>(results, "ImageBlackWipe");
-		results.mainMenuButton = Scenes.Button<UIButton>(results, "MainMenuButton", results, "ShowMainMenu");
+		results.mainMenuButton = SceneKit.Control<UIButton>(results, "MainMenuButton", results, "ShowMainMenu");
 
 		ResultsScoreView score = SceneKit.Add<ResultsScoreView>(results, "ScoreView");
 		score.textTitle = SceneKit.Add<SpriteText>(score, "TextTitle");
@@ -23,7 +23,7 @@ public static class ResultsScene
 		score.textRanking = SceneKit.Add<SpriteText>(score, "TextRanking");
 		score.textFieldName = SceneKit.Add<UITextField>(score, "TextFieldName");
 		score.buttonSave = SceneKit.Add<UIButton>(score, "ButtonSave");
-		score.buttonBreakdown = Scenes.Button<UIButton>(score, "ButtonBreakdown", results, "ShowBreakdownPanel");
+		score.buttonBreakdown = SceneKit.Control<UIButton>(score, "ButtonBreakdown", results, "ShowBreakdownPanel");
 		results.scoreView = score;
 
 		ResultsBreakdownView breakdown = SceneKit.Add<ResultsBreakdownView>(results, "BreakdownView");
@@ -31,7 +31,7 @@ public static class ResultsScene
 		breakdown.textScores = SceneKit.Add<SpriteText>(breakdown, "TextScores");
 		breakdown.textTotalLabel = SceneKit.Add<SpriteText>(breakdown, "TextTotalLabel");
 		breakdown.textTotal = SceneKit.Add<SpriteText>(breakdown, "TextTotal");
-		breakdown.buttonBack = Scenes.Button<UIButton>(breakdown, "ButtonBack", results, "ShowScoresPanel");
+		breakdown.buttonBack = SceneKit.Control<UIButton>(breakdown, "ButtonBack", results, "ShowScoresPanel");
 		results.breakdownView = breakdown;
 
 		GameObject team = SceneKit.Child(results.gameObject, "Team");
@@ -41,7 +41,7 @@ public static class ResultsScene
 			InvestigatorSelectView view = SceneKit.Add<InvestigatorSelectView>(team, "Investigator" + i);
 			view.buttonSelection = SceneKit.Add<UIRadioBtn>(view, "ButtonSelection");
 			view.imageStatus = SceneKit.Add<PackedSprite>(view, "ImageStatus");
-			view.meshImageIcon = Scenes.Mesh(view, "ImageIcon");
+			view.meshImageIcon = SceneKit.Mesh(view, "ImageIcon");
 			results.investigatorStatusViews.Add(view);
 		}
 

@@ -57,4 +57,58 @@ public static class SceneKit
 		GameObject rig = Root(rigName);
 		return Add<Camera>(rig, "Main Camera", "MainCamera");
 	}
+
+	// A control the editor wired to a handler: a tap runs target.Invoke(method).
+	public static T Control<T>(GameObject parent, string name, MonoBehaviour target, string method) where T : AutoSpriteControlBase
+	{
+		T control = SceneKit.Add<T>(parent, name);
+		control.scriptWithMethodToInvoke = target;
+		control.methodToInvoke = method;
+		return control;
+	}
+
+	public static T Control<T>(Component parent, string name, MonoBehaviour target, string method) where T : AutoSpriteControlBase
+	{
+		return Control<T>(parent.gameObject, name, target, method);
+	}
+
+	public static UIButton Button(GameObject parent, string name, MonoBehaviour target, string method)
+	{
+		return Control<UIButton>(parent, name, target, method);
+	}
+
+	public static UIButton Button(Component parent, string name, MonoBehaviour target, string method)
+	{
+		return Control<UIButton>(parent.gameObject, name, target, method);
+	}
+
+	public static UIRadioBtn Radio(GameObject parent, string name, MonoBehaviour target, string method, int group)
+	{
+		UIRadioBtn radio = Control<UIRadioBtn>(parent, name, target, method);
+		radio.radioGroup = group;
+		return radio;
+	}
+
+	public static UIRadioBtn Radio(Component parent, string name, MonoBehaviour target, string method, int group)
+	{
+		return Radio(parent.gameObject, name, target, method, group);
+	}
+
+	public static UIStateToggleBtn Toggle(Component parent, string name, MonoBehaviour target, string method)
+	{
+		return Control<UIStateToggleBtn>(parent.gameObject, name, target, method);
+	}
+
+	// A textured quad: the code reads its MeshFilter's mesh and the Renderer's material beside it.
+	public static MeshFilter Mesh(GameObject parent, string name)
+	{
+		MeshFilter mesh = SceneKit.Add<MeshFilter>(parent, name);
+		mesh.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+		return mesh;
+	}
+
+	public static MeshFilter Mesh(Component parent, string name)
+	{
+		return Mesh(parent.gameObject, name);
+	}
 }

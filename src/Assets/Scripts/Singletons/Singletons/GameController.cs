@@ -220,7 +220,7 @@ public class GameController : MonoBehaviour
         }
 
         endTurnProcessing = false;
-        if (GameModel.Instance.ActiveInvestigator.Status == Investigator.InvestigatorState.Playable)
+        if (GameModel.Instance.ActiveInvestigator.Status != Investigator.InvestigatorState.Playable)
         {
             yield return new WaitForSeconds(header.transitionBlinds.AnimateBlindsStandardSpeed(1f));
             StartAdvanceClockSequence();
@@ -460,7 +460,7 @@ public class GameController : MonoBehaviour
         {
             yield return null;
         }
-        if (model.ActiveInvestigator.Status == Investigator.InvestigatorState.Playable)
+        if (model.ActiveInvestigator.Status != Investigator.InvestigatorState.Playable)
         {
             yield return new WaitForSeconds(header.transitionBlinds.AnimateBlindsStandardSpeed(1f));
             StartAdvanceClockSequence();
