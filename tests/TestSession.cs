@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -25,6 +26,7 @@ public sealed class TestSession : IDisposable
 		EngineHost.Log = line => Output.WriteLine(line);
 		GooglePlayBilling.ClearOwnedForTest();
 		Scenes.RegisterAll();
+		UnityEngine.Random.InitState(1234);
 		Commands = new CommandLine(Output);
 	}
 
@@ -42,6 +44,16 @@ public sealed class TestSession : IDisposable
 		EngineHost.LoadScene(Scenes.Start, false);
 		RunUntil(() => EngineHost.CurrentScene == Scenes.MainMenu, 30f);
 		EngineHost.RunFor(3f);
+	}
+
+	// A new game as the menu starts it: the model's new game, then the Loading scene, which adds the Game scene.
+	public void StartNewGame(CampaignBase.CampaignType campaign, params Investigator.InvestigatorID[] team)
+	{
+		StartToMainMenu();
+		GameModel.Instance.StartNewGame(campaign, new List<Investigator.InvestigatorID>(team));
+		LevelLoader.LoadLevel(LevelLoader.Levels.Loading);
+		RunUntil(() => Live<GameController>() != null, 30f);
+		EngineHost.RunFor(8f);
 	}
 
 	public void Run(params string[] lines)

@@ -95,12 +95,18 @@ public class SpriteBase : SpriteRoot
 
 	public void PlayAnim(string name)
 	{
-		Play(FindAnim(name));
+		Play(FindAnim(name) ?? BlankAnim(name));
 	}
 
 	public void PlayAnimInReverse(string name)
 	{
-		Play(FindAnim(name));
+		Play(FindAnim(name) ?? BlankAnim(name));
+	}
+
+	// The art is not shipped: a clip the sprite does not have is a blank one of that name, with no frames.
+	protected static UVAnimation BlankAnim(string name)
+	{
+		return new UVAnimation { name = name, frameCount = 0 };
 	}
 
 	public void StopAnim()
@@ -125,12 +131,12 @@ public class SpriteBase : SpriteRoot
 		return null;
 	}
 
-	// A clip the sprite does not have completes at once; a looping clip plays until stopped.
+	// A clip without frames completes at once; a looping clip plays until stopped.
 	protected void Play(UVAnimation anim)
 	{
 		StopAnim();
 		curAnim = anim;
-		if (anim == null)
+		if (anim == null || anim.GetDuration() == 0f)
 		{
 			AnimFinished();
 			return;
