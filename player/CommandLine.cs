@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public class CommandLine
@@ -15,6 +16,8 @@ public class CommandLine
 	public const float DefaultWait = 1.0f;
 
 	static readonly Assembly gameAssembly = typeof(GameModel).Assembly;
+	// EZ GUI draws a colour written into a text (Color.white + price) instead of printing it.
+	static readonly Regex colourCodes = new Regex(@"RGBA\([^)]*\)");
 
 	readonly TextWriter output;
 
@@ -171,7 +174,7 @@ public class CommandLine
 		}
 		StringBuilder line = views.Append(controls).Append(pictures);
 		foreach (string t in texts)
-			line.Append(" \"").Append(t.Replace("\n", "\\n")).Append('"');
+			line.Append(" \"").Append(colourCodes.Replace(t, string.Empty).Replace("\n", "\\n")).Append('"');
 		return line.ToString();
 	}
 
