@@ -98,6 +98,7 @@ public static partial class GameScene
 		GameObject holder = SceneKit.Child(parent.gameObject, name);
 		T view = holder.AddComponent<T>();
 		view.buttonSelection = Radio(view, "buttonSelection", view, "InvestigatorSelected", group);
+		view.buttonSelection.useParentForGrouping = false;
 		view.meshImageIcon = Mesh(view, "meshImageIcon");
 		InvestigatorSelectFullView full = view as InvestigatorSelectFullView;
 		if (full != null)

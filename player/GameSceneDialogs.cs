@@ -22,6 +22,7 @@ public static partial class GameScene
 		{
 			DynamicDieSideSelectionView option = SceneKit.Add<DynamicDieSideSelectionView>(toAny, "option" + (i + 1));
 			option.button = Radio(option, "button", toAny, "OptionSelected", 20);
+			option.button.useParentForGrouping = false;
 			toAny.selectionOptions.Add(option);
 		}
 
