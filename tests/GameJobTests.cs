@@ -331,6 +331,23 @@ public class GameJobTests
 		}
 	}
 
+	// J17: the Ancient One button shows the Ancient One, its goal and its doom track; confirm closes it.
+	[Fact]
+	public void AncientOneInfoShowsTheGoalAndTheDoomTrack()
+	{
+		using (TestSession s = new TestSession())
+		{
+			NewGame(s);
+			s.Run("tap Header/imageBG/ancientOneMiniView/buttonAncientOne", "wait 2");
+			string show = s.Show();
+			Assert.Contains("dialogAOInfo/textAOName \"Yig Name\"", show);
+			Assert.Contains("dialogAOInfo/textElderSignCount \"" + GameModel.Instance.Campaign.CampaignGoalMaxQty + "\"", show);
+			Assert.Contains("dialogAOInfo/doomIcon1 {DoomTrackIconView}", show);
+			s.Run("tap dialogAOInfo/buttonConfirm", "wait 2");
+			Assert.DoesNotContain("dialogAOInfo", s.Show());
+		}
+	}
+
 	// J22: Pause (Escape) → Leave → Save & Exit goes back to the main menu with the game still saved as in progress.
 	[Fact]
 	public void PauseSaveAndExitReturnsToTheMainMenuWithTheGameInProgress()
