@@ -1,9 +1,19 @@
 // Stand-in for EZ GUI's animation classes (Above and Beyond Software): transform, colour and shake animations driven by EZAnimator (no rendering).
 using UnityEngine;
 
-public class AnimatePosition : EZAnimation
+// The part every animation class shares: the object Do was given, which GetSubject returns.
+public abstract class SubjectAnimation<T> : EZAnimation where T : class
 {
-	protected GameObject subject;
+	protected T subject;
+
+	public override object GetSubject()
+	{
+		return subject;
+	}
+}
+
+public class AnimatePosition : SubjectAnimation<GameObject>
+{
 
 	public static AnimatePosition Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
@@ -19,11 +29,6 @@ public class AnimatePosition : EZAnimation
 		return anim;
 	}
 
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
 	protected override float[] Read()
 	{
 		return V(subject.transform.localPosition);
@@ -35,9 +40,8 @@ public class AnimatePosition : EZAnimation
 	}
 }
 
-public class AnimateScale : EZAnimation
+public class AnimateScale : SubjectAnimation<GameObject>
 {
-	protected GameObject subject;
 
 	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
@@ -53,11 +57,6 @@ public class AnimateScale : EZAnimation
 		return anim;
 	}
 
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
 	protected override float[] Read()
 	{
 		return V(subject.transform.localScale);
@@ -69,20 +68,14 @@ public class AnimateScale : EZAnimation
 	}
 }
 
-public class AnimateRotation : EZAnimation
+public class AnimateRotation : SubjectAnimation<GameObject>
 {
-	protected GameObject subject;
 
 	public static AnimateRotation Do(GameObject sub, ANIM_MODE mode, Vector3 begin, Vector3 dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
 		AnimateRotation anim = new AnimateRotation { subject = sub };
 		anim.Begin(mode, V(begin), V(dest), interp, dur, delay, startDel, del);
 		return anim;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
 	}
 
 	protected override float[] Read()
@@ -96,9 +89,8 @@ public class AnimateRotation : EZAnimation
 	}
 }
 
-public class FadeSprite : EZAnimation
+public class FadeSprite : SubjectAnimation<SpriteRoot>
 {
-	protected SpriteRoot subject;
 
 	public static FadeSprite Do(SpriteRoot sprt, ANIM_MODE mode, Color dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
@@ -114,11 +106,6 @@ public class FadeSprite : EZAnimation
 		return anim;
 	}
 
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
 	protected override float[] Read()
 	{
 		return C(subject.Color);
@@ -130,9 +117,8 @@ public class FadeSprite : EZAnimation
 	}
 }
 
-public class FadeSpriteAlpha : EZAnimation
+public class FadeSpriteAlpha : SubjectAnimation<SpriteRoot>
 {
-	protected SpriteRoot subject;
 
 	public static FadeSpriteAlpha Do(SpriteRoot sprt, ANIM_MODE mode, Color dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
@@ -148,11 +134,6 @@ public class FadeSpriteAlpha : EZAnimation
 		return anim;
 	}
 
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
 	protected override float[] Read()
 	{
 		return new float[] { subject.Color.a };
@@ -166,9 +147,8 @@ public class FadeSpriteAlpha : EZAnimation
 	}
 }
 
-public class FadeText : EZAnimation
+public class FadeText : SubjectAnimation<SpriteText>
 {
-	protected SpriteText subject;
 
 	public static FadeText Do(SpriteText txt, ANIM_MODE mode, Color dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
@@ -184,11 +164,6 @@ public class FadeText : EZAnimation
 		return anim;
 	}
 
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
 	protected override float[] Read()
 	{
 		return C(subject.Color);
@@ -200,20 +175,14 @@ public class FadeText : EZAnimation
 	}
 }
 
-public class FadeTextAlpha : EZAnimation
+public class FadeTextAlpha : SubjectAnimation<SpriteText>
 {
-	protected SpriteText subject;
 
 	public static FadeTextAlpha Do(SpriteText txt, ANIM_MODE mode, Color begin, Color dest, Interpolator interp, float dur, float delay = 0f, CompletionDelegate startDel = null, CompletionDelegate del = null)
 	{
 		FadeTextAlpha anim = new FadeTextAlpha { subject = txt };
 		anim.Begin(mode, new float[] { begin.a }, new float[] { dest.a }, interp, dur, delay, startDel, del);
 		return anim;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
 	}
 
 	protected override float[] Read()
@@ -229,9 +198,8 @@ public class FadeTextAlpha : EZAnimation
 	}
 }
 
-public class Crash : EZAnimation
+public class Crash : SubjectAnimation<GameObject>
 {
-	protected GameObject subject;
 	protected Vector3 magnitude;
 
 	// Shakes the subject randomly around its start position with a fading magnitude; the position is restored at the end.
@@ -250,11 +218,6 @@ public class Crash : EZAnimation
 	protected override bool RestoreOnStop
 	{
 		get { return true; }
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
 	}
 
 	protected override void Apply(float time)
