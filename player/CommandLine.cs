@@ -1,4 +1,4 @@
-// The player's commands (design.md): show, tap, call, drag, type, key, wait, quit.
+// The player's commands (design.md): show, tap, drag, type, key, wait, quit.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,9 +56,6 @@ public class CommandLine
 					if (!UIManager.Tap(FindControl(Required(rest, "tap PATH"))))
 						output.WriteLine("(tap ignored: the control is off or input is blocked)");
 					break;
-				case "call":
-					Call(Required(rest, "call Type.Method"));
-					break;
 				case "drag":
 					{
 						string[] parts = Required(rest, "drag PATH PATH").Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -104,7 +101,7 @@ public class CommandLine
 					settle = 0f;
 					break;
 				default:
-					throw new CommandException("unknown command '" + verb + "' (show, tap, call, drag, type, key, wait, quit)");
+					throw new CommandException("unknown command '" + verb + "' (show, tap, drag, type, key, wait, quit)");
 			}
 		}
 		catch (CommandException e)
@@ -313,57 +310,6 @@ public class CommandLine
 	}
 
 	#endregion
-
-	void Call(string target)
-	{
-		int dot = target.LastIndexOf('.');
-		if (dot <= 0 || dot == target.Length - 1)
-			throw new CommandException("usage: call Type.Method");
-		string typeName = target.Substring(0, dot);
-		string methodName = target.Substring(dot + 1);
-
-		MonoBehaviour live = null;
-		bool typeExists = false;
-		foreach (Entry entry in LiveObjects())
-		{
-			foreach (Component component in Components(entry.Object))
-			{
-				if (component is MonoBehaviour behaviour && IsOfType(behaviour.GetType(), typeName))
-				{
-					typeExists = true;
-					if (behaviour.enabled)
-					{
-						live = behaviour;
-						break;
-					}
-				}
-			}
-			if (live != null)
-				break;
-		}
-		if (live == null)
-			throw new CommandException(typeExists ? typeName + " is disabled" : "no live " + typeName);
-
-		MethodInfo method = null;
-		for (Type type = live.GetType(); type != null && method == null; type = type.BaseType)
-		{
-			method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
-				null, Type.EmptyTypes, null);
-		}
-		if (method == null)
-			throw new CommandException(live.GetType().Name + " has no parameterless method " + methodName);
-		method.Invoke(live, null);
-	}
-
-	static bool IsOfType(Type type, string name)
-	{
-		for (; type != null; type = type.BaseType)
-		{
-			if (type.Name == name)
-				return true;
-		}
-		return false;
-	}
 
 	static KeyCode ParseKey(string name)
 	{

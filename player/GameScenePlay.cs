@@ -100,6 +100,10 @@ public static partial class GameScene
 		midnight.clockParent = SceneKit.Child(midnightObject, "clockParent");
 		midnight.clockHand = SceneKit.Child(midnight.clockParent, "clockHand");
 		midnight.buttonNext = Button(midnight, "buttonNext", midnight, "NextSequence");
+		// Outside midnight the button and the effect views are off, as each midnight leaves them.
+		midnight.buttonNext.gameObject.SetActive(false);
+		foreach (ResultView view in midnight.effectViews)
+			view.SetVisible(false);
 		midnight.prefabNotificationView = NotificationPrefab("MidnightNotification");
 		return midnight;
 	}

@@ -301,6 +301,7 @@ public static class MainMenuScene
 		panel.buttonBack = SceneKit.Control<UIButton>(panel, "ButtonBack", panel, "BackButtonPressed");
 		panel.buttonBuy = SceneKit.Control<UIButton>(panel, "ButtonBuy", panel, "BuyExpansionPack");
 		panel.buttonStart = SceneKit.Control<UIButton>(panel, "ButtonStart", panel, "StartButtonPressed");
+		SceneKit.Button(panel, "ButtonRandom", panel, "GetRandomInvestigator");
 		return panel;
 	}
 

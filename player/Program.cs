@@ -39,6 +39,8 @@ public static class Program
 			commands.Execute(line);
 		}
 		input.Dispose();
+		// The end of the input ends the application as quit does, so that OnApplicationQuit keeps the options.
+		Application.Quit();
 		return 0;
 	}
 }

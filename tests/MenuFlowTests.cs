@@ -46,7 +46,7 @@ public class MenuFlowTests
 			// Random fills the party with four different investigators, never a paid or locked-out one.
 			for (int draw = 0; draw < 5; draw++)
 			{
-				s.Run("call MenuInvestigatorPickView.GetRandomInvestigator");
+				s.Run("tap InvestigatorPanel/ButtonRandom");
 				List<Investigator> party = TestSession.Live<MenuInvestigatorPickView>().GetComponentsInChildren<MenuInvestigatorPickDropTargetView>()
 					.Select(slot => slot.ModelObject).ToList();
 				Assert.Equal(4, party.Where(i => i != null).Select(i => i.ID).Distinct().Count());
@@ -137,7 +137,9 @@ public class MenuFlowTests
 			s.Run("tap ButtonPlay", "wait 4", "tap AncientOnePanel/ButtonNext", "wait 4");
 			StartGameWithTeam(s);
 
-			s.Run("call HeaderViewController.ResignFromGame", "wait 8");
+			s.Run("tap dialogNewGame/buttonConfirm", "wait 2", "tap Header/imageBG/buttonPause", "wait 2", "tap dialogPause/NormalView/buttonLeaveGame", "wait 2", "tap LeaveGameView/buttonResign", "wait 2", "tap ResignView/buttonResignConfirm");
+			TestSession.RunUntil(() => EngineHost.CurrentScene == Scenes.Results, 30f);
+			s.Run("wait 10");
 			Assert.Equal(Scenes.Results, EngineHost.CurrentScene);
 			string show = s.Show();
 			Assert.Contains("Results/ScoreView/TextScore \"0\"", show);
