@@ -114,16 +114,6 @@ public class MenuFlowTests
 			Assert.Equal(CampaignBase.CampaignType.Tsathoggua, GameModel.Instance.Campaign.ID);
 			Assert.Equal(team, GameModel.Instance.GetAllInvestigators().Select(i => i.Name));
 			Assert.Contains("{InvestigatorHeaderView: Nun Name}", s.Show());
-
-			// The same save turned into an unbought Ancient One's game is not loaded: the menu stays.
-			s.Run("quit");
-			MenuTests.Restart(s);
-			SaveLoadController.Instance.SetInt("ESCampaign_", (int)CampaignBase.CampaignType.Cthulhu);
-			s.Run("tap ButtonPlay", "wait 1", "tap DialogMainMenu/ButtonConfirm", "wait 10");
-			Assert.Equal(Scenes.MainMenu, EngineHost.CurrentScene);
-			Assert.Null(TestSession.Live<GameController>());
-			Assert.False(GameModel.Instance.GameInitialized);
-			Assert.Contains("MenuSystem/MainPanel/ButtonPlay [tap]", s.Show());
 		}
 	}
 

@@ -100,7 +100,7 @@ public class MenuTests
 		}
 	}
 
-	// J26: the store lists the three expansions; a purchase is answered unpaid and the pack stays locked.
+	// J26: the store lists the three expansions; a purchase is answered unpaid in the game's words, a restore finds nothing, and the pack stays locked.
 	[Fact]
 	public void StorePurchaseIsAnsweredUnpaidAndThePackStaysLocked()
 	{
@@ -120,7 +120,7 @@ public class MenuTests
 
 			s.Run("tap ButtonBuy", "wait 2");
 			show = s.Show();
-			Assert.Contains("SuccessView/TextStatus \"The Google Play Store is not available", show);
+			Assert.Contains("SuccessView/TextStatus \"Menu Store Status Can Not Make Purchases\"", show);
 			Assert.Contains("SuccessView/ButtonBuy [tap]", show);
 			Assert.Contains("SuccessView/ButtonClose [tap]", show);
 			Assert.False(IAPManager.Instance.WasIAPPackPurchased(IAPManager.IAPPackID.Cthulhu));
@@ -128,6 +128,11 @@ public class MenuTests
 
 			s.Run("tap SuccessView/ButtonClose", "wait 2");
 			Assert.DoesNotContain("ExpansionPurchaseDialog", s.Show());
+
+			// A restore finds nothing owned: the list comes back and the pack stays locked.
+			s.Run("tap ButtonReloadPurchases", "wait 2");
+			Assert.Contains("StoreView/Success/ButtonReloadPurchases [tap]", s.Show());
+			Assert.False(IAPManager.Instance.WasIAPPackPurchased(IAPManager.IAPPackID.Cthulhu));
 		}
 	}
 

@@ -49,31 +49,6 @@ public class PurchaseTests
 	}
 
 	[Fact]
-	public void APurchaseAnswersUnpaidAndARestoreFindsNothingSoThePackStaysLocked()
-	{
-		using (TestSession session = new TestSession())
-		{
-			IAPManager iap = IAPManager.Instance;
-			List<IAPManager.IAPResult> purchases = new List<IAPManager.IAPResult>();
-			List<IAPManager.IAPResult> restores = new List<IAPManager.IAPResult>();
-			iap.purchasingComplete += purchases.Add;
-			iap.transactionsRestored += restores.Add;
-
-			iap.PurchaseIAPPack(IAPManager.IAPPackID.Cthulhu);
-			iap.PurchaseIAPPack(IAPManager.IAPPackID.None);
-			iap.RestoreAllIAPPurchases();
-
-			Assert.Equal(2, purchases.Count);
-			Assert.All(purchases, r => Assert.False(r.isSuccess));
-			Assert.All(purchases, r => Assert.False(string.IsNullOrEmpty(r.errorResult)));
-			Assert.True(Assert.Single(restores).isSuccess);
-			Assert.False(iap.WasIAPPackPurchased(IAPManager.IAPPackID.Cthulhu));
-			Assert.False(iap.IsCampaignAvailable(CampaignBase.CampaignType.Cthulhu));
-			Assert.False(iap.IsInvestigatorAvailable(Investigator.InvestigatorID.SOLDIER));
-		}
-	}
-
-	[Fact]
 	public void APackOwnedByTheAccountUnlocksItsContentOnly()
 	{
 		using (TestSession session = new TestSession())

@@ -288,7 +288,7 @@ public class IAPManager
 		string productID = ProductIDForPack(pack);
 		if (productID == null)
 		{
-			productInfoReceived(new IAPResult(false, "There is no product for " + pack + "."), new List<IAPProductInfo>());
+			productInfoReceived(new IAPResult(false, Localization.GetString(Localization.StringKey.UI_MenuStore_Status_PurchaseInfoFailed)), new List<IAPProductInfo>());
 			return;
 		}
 
@@ -306,7 +306,7 @@ public class IAPManager
 		string productID = ProductIDForPack(pack);
 		if (productID == null)
 		{
-			purchasingComplete(new IAPResult(false, "There is no product for " + pack + "."));
+			purchasingComplete(new IAPResult(false, Localization.GetString(Localization.StringKey.UI_MenuStore_Status_PurchaseFailedProductInfo)));
 			return;
 		}
 
@@ -323,7 +323,7 @@ public class IAPManager
 		List<IAPProductInfo> products = new List<IAPProductInfo>();
 		if (billingResult.responseCode != GooglePlayBilling.ResponseCode.OK)
 		{
-			productInfoReceived(new IAPResult(false, billingResult.debugMessage), products);
+			productInfoReceived(new IAPResult(false, FailureText(billingResult, Localization.StringKey.UI_MenuStore_Status_PurchaseInfoFailed)), products);
 			return;
 		}
 
@@ -338,7 +338,7 @@ public class IAPManager
 
 		if (products.Count == 0)
 		{
-			productInfoReceived(new IAPResult(false, "The store has no information on these products."), products);
+			productInfoReceived(new IAPResult(false, Localization.GetString(Localization.StringKey.UI_MenuStore_Status_PurchaseInfoFailed)), products);
 			return;
 		}
 
@@ -354,8 +354,7 @@ public class IAPManager
 				purchasingComplete(new IAPResult(true, string.Empty));
 				break;
 			default:
-				Debug.Log("IAPManager.PurchaseFinished: " + billingResult.responseCode + " " + billingResult.debugMessage);
-				purchasingComplete(new IAPResult(false, billingResult.debugMessage));
+				purchasingComplete(new IAPResult(false, FailureText(billingResult, Localization.StringKey.UI_MenuStore_Status_PurchaseFailedUnableToPurchase)));
 				break;
 		}
 	}
@@ -364,12 +363,29 @@ public class IAPManager
 	{
 		if (billingResult.responseCode != GooglePlayBilling.ResponseCode.OK)
 		{
-			transactionsRestored(new IAPResult(false, billingResult.debugMessage));
+			transactionsRestored(new IAPResult(false, FailureText(billingResult, Localization.StringKey.UI_MenuStore_Status_PurchaseFailedUnableToPurchase)));
 			return;
 		}
 
 		Debug.Log("IAPManager.PurchasesRestored: " + ownedProductIDs.Count + " purchase(s) restored");
 		transactionsRestored(new IAPResult(true, string.Empty));
+	}
+
+	// The game's text for a failed answer; the service's own message goes to the log only.
+	private static string FailureText(GooglePlayBilling.BillingResult billingResult, Localization.StringKey otherError)
+	{
+		Debug.Log("IAPManager: " + billingResult.responseCode + " " + billingResult.debugMessage);
+		switch (billingResult.responseCode)
+		{
+			case GooglePlayBilling.ResponseCode.BillingUnavailable:
+				return Localization.GetString(Localization.StringKey.UI_MenuStore_Status_CanNotMakePurchases);
+			case GooglePlayBilling.ResponseCode.UserCanceled:
+				return Localization.GetString(Localization.StringKey.UI_MenuStore_Status_PurchaseCancelled);
+			case GooglePlayBilling.ResponseCode.ItemUnavailable:
+				return Localization.GetString(Localization.StringKey.UI_MenuStore_Status_PurchaseFailedProductInfo);
+			default:
+				return Localization.GetString(otherError);
+		}
 	}
 	#endregion
 }
