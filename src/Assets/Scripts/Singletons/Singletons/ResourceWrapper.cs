@@ -9,7 +9,6 @@ public class ResourceWrapper {
 
 	protected Dictionary<Material, string> materialRequests = new Dictionary<Material, string>();	// material -> resource path of its texture
 	protected Dictionary<string, Texture> loadedTextures = new Dictionary<string, Texture>();		// resource path -> loaded texture
-	protected HashSet<Material> trampledMaterials = new HashSet<Material>();						// materials whose texture was replaced by another request's
 
 	public static ResourceWrapper Instance
 	{
@@ -41,13 +40,10 @@ public class ResourceWrapper {
 		target.mainTexture = texture;
 
 		string previousPath;
-		if (materialRequests.TryGetValue(target, out previousPath) && previousPath != resourcePath) {
-			trampledMaterials.Add(target);
-			materialRequests[target] = resourcePath;
+		bool replaced = materialRequests.TryGetValue(target, out previousPath) && previousPath != resourcePath;
+		materialRequests[target] = resourcePath;
+		if (replaced) {
 			UnloadIfNotRequested(previousPath);
-		}
-		else {
-			materialRequests[target] = resourcePath;
 		}
 	}
 
@@ -59,22 +55,16 @@ public class ResourceWrapper {
 		string path;
 		if (materialRequests.TryGetValue(target, out path)) {
 			materialRequests.Remove(target);
-			trampledMaterials.Remove(target);
 			UnloadIfNotRequested(path);
 		}
 	}
 
 	public void ClearAllTextures() {
 		materialRequests.Clear();
-		trampledMaterials.Clear();
 		foreach (Texture texture in loadedTextures.Values) {
 			Resources.UnloadAsset(texture);
 		}
 		loadedTextures.Clear();
-	}
-
-	public bool HasMaterialBeenTrampled(Material target) {
-		return trampledMaterials.Contains(target);
 	}
 
 	protected void UnloadIfNotRequested(string resourcePath) {

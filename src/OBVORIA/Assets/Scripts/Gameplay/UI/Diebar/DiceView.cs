@@ -76,8 +76,6 @@ public class DiceView : MonoBehaviour
 	#region Public Interface
 	public void LoadModel(List<Die> allDice)
 	{
-		CreateMissingDieViews(allDice.Count);
-		
 		rollNumber++; // A roll still animating is over.
 		isRolling = false;
 		
@@ -348,37 +346,6 @@ public class DiceView : MonoBehaviour
 		{
 			RollDone();
 		}
-	}
-	
-	protected void CreateMissingDieViews(int count)
-	{
-		if(diceViews == null || diceViews.Length == 0)
-		{
-			Debug.Log("DiceView.CreateMissingDieViews() - No die view to copy for " + count + " dice");
-			diceViews = new DieView[0];
-			return;
-		}
-		
-		if(diceViews.Length >= count)
-		{
-			return;
-		}
-		
-		List<DieView> views = new List<DieView>(diceViews);
-		DieView original = diceViews[0];
-		
-		while(views.Count < count)
-		{
-			GameObject copy = Instantiate(original.gameObject);
-			copy.name = "Die" + views.Count;
-			copy.transform.parent = original.transform.parent;
-			
-			DieView view = copy.GetComponent<DieView>();
-			view.ForgetCopiedState();
-			views.Add(view);
-		}
-		
-		diceViews = views.ToArray();
 	}
 	
 	protected Vector3 GetHomePosition(int slot, int numSlots)

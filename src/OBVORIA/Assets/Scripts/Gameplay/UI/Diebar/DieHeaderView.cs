@@ -8,12 +8,8 @@ public class DieHeaderView : MonoBehaviour
 	private Color colorAvailable = new Color(0.3019608f, 0.3019608f, 0.3019608f, 1.0f);
 	private Color colorLocked = new Color(0.0f, 0.0f, 0.0f, 1.0f);
 	
-	protected Die modelDie;
-	
 	public void LoadModel(Die die)
 	{
-		modelDie = die;
-		
 		imageDie.PlayAnim(die.Type.ToString());
 		
 		switch (die.State)

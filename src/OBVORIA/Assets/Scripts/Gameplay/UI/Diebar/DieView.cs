@@ -257,17 +257,6 @@ public class DieView : MonoBehaviour
 		UpdateFromModel();
 	}
 	
-	// A copy of another die view must not hold on to that view's animations or model.
-	internal void ForgetCopiedState()
-	{
-		moveAnimation = null;
-		scaleAnimation = null;
-		isHiding = false;
-		modelDie = null;
-		tray = null;
-		dropDelegateView = null;
-	}
-	
 	internal void ResetToHome()
 	{
 		StopMove();
