@@ -32,9 +32,7 @@ public delegate void EZValueChangedDelegate(IUIObject obj);
 public interface IEZDragDrop
 {
 	object Data { get; set; }
-	bool IsDraggable { get; set; }
 	bool DropHandled { get; set; }
-	void SetDragDropDelegate(EZDragDropDelegate del);
 }
 
 public interface IUIObject : IEZDragDrop
@@ -42,7 +40,6 @@ public interface IUIObject : IEZDragDrop
 	bool controlIsEnabled { get; set; }
 	GameObject gameObject { get; }
 	Transform transform { get; }
-	void SetValueChangedDelegate(EZValueChangedDelegate del);
 }
 
 public interface IUIListObject : IUIObject

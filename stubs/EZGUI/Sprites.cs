@@ -279,11 +279,6 @@ public class SpriteText : MonoBehaviour
 		m_hidden = tf;
 	}
 
-	public bool IsHidden()
-	{
-		return m_hidden;
-	}
-
 	public void SetColor(Color c)
 	{
 		color = c;

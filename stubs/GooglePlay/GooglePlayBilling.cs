@@ -7,12 +7,9 @@ public static class GooglePlayBilling
 	public enum ResponseCode
 	{
 		OK,
-		UserCanceled,
-		ServiceUnavailable,
 		BillingUnavailable,
 		ItemUnavailable,
 		ItemAlreadyOwned,
-		Error,
 	}
 
 	public class BillingResult

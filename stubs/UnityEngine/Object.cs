@@ -57,8 +57,6 @@ namespace UnityEngine
 
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
-		public static Object Instantiate(Object original) => Runtime.Instantiate(original);
-
 		public static T Instantiate<T>(T original) where T : Object => (T)Runtime.Instantiate(original);
 
 		public static void Destroy(Object obj) => Runtime.QueueDestroy(obj);
@@ -91,23 +89,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-
-		public string tag
-		{
-			get => m_gameObject.tag;
-			set => m_gameObject.tag = value;
-		}
-
-		public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
-
-		public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
-
-		public void SendMessage(string methodName, object value) => m_gameObject.SendMessage(methodName, value);
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_gameObject.SendMessage(methodName, value, options);
 	}
 
 	public class Behaviour : Component

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static float time => (float)Runtime.time;
 		public static float deltaTime => Runtime.deltaTime;
 		public static float realtimeSinceStartup => (float)Runtime.time;
-		public static int frameCount => Runtime.frame;
 	}
 
 	public static class Debug
@@ -29,7 +28,6 @@ namespace UnityEngine
 		public static int Max(int a, int b) => Math.Max(a, b);
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static int Min(int a, int b) => Math.Min(a, b);
-		public static float Min(float a, float b) => Math.Min(a, b);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
 	}
@@ -102,20 +100,12 @@ namespace UnityEngine
 
 	public enum SystemLanguage
 	{
-		English = 10,
-		French = 14,
-		German = 15,
-		Italian = 21,
-		Spanish = 34,
-		Unknown = 42
+		English = 10
 	}
 
 	public enum FullScreenMovieControlMode
 	{
-		Full = 0,
-		Minimal = 1,
-		CancelOnInput = 2,
-		Hidden = 3
+		CancelOnInput = 2
 	}
 
 	public static class Application

@@ -39,25 +39,12 @@ namespace UnityEngine
 
 		internal static void Drop() => s_prefs = null;
 
-		public static int GetInt(string key) => GetInt(key, 0);
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			return Prefs.TryGetValue(key, out var entry) && entry.type == 'i' ? int.Parse(entry.value, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
 		public static void SetInt(string key, int value) => Prefs[key] = ('i', value.ToString(CultureInfo.InvariantCulture));
-
-		public static float GetFloat(string key) => GetFloat(key, 0f);
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return Prefs.TryGetValue(key, out var entry) && entry.type == 'f' ? float.Parse(entry.value, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value) => Prefs[key] = ('f', value.ToString("R", CultureInfo.InvariantCulture));
-
-		public static string GetString(string key) => GetString(key, "");
 
 		public static string GetString(string key, string defaultValue)
 		{

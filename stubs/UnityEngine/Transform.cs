@@ -55,20 +55,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) => m_children[index];
 
-		public Transform Find(string n)
-		{
-			Transform t = this;
-			foreach (string part in n.Split('/'))
-			{
-				t = t.m_children.Find(c => c.name == part);
-				if (t is null)
-				{
-					return null;
-				}
-			}
-			return t;
-		}
-
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 
 		public Vector3 localPosition { get; set; }
@@ -93,12 +79,6 @@ namespace UnityEngine
 		{
 			get => localRotation.eulerAngles;
 			set => localRotation = Quaternion.Euler(value);
-		}
-
-		public Vector3 eulerAngles
-		{
-			get => rotation.eulerAngles;
-			set => rotation = Quaternion.Euler(value);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 position) => position - this.position;

@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public static Vector2 zero => new Vector2(0f, 0f);
 
-		public float magnitude => (float)Math.Sqrt(x * x + y * y);
-
 		public void Scale(Vector2 scale)
 		{
 			x *= scale.x;
@@ -106,10 +104,6 @@ namespace UnityEngine
 
 	public struct Color32
 	{
-		public byte r;
-		public byte g;
-		public byte b;
-		public byte a;
 	}
 
 	public struct Quaternion

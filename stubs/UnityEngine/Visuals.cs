@@ -53,8 +53,6 @@ namespace UnityEngine
 	{
 		Material m_material;
 
-		public bool enabled { get; set; } = true;
-
 		public Material sharedMaterial
 		{
 			get => m_material;
@@ -74,12 +72,6 @@ namespace UnityEngine
 				return m_material;
 			}
 			set => m_material = value;
-		}
-
-		public Material[] materials
-		{
-			get => new[] { material };
-			set => m_material = value is not null && value.Length > 0 ? value[0] : null;
 		}
 	}
 
@@ -285,11 +277,8 @@ namespace UnityEngine
 
 	public sealed class AnimationState
 	{
-		internal string m_name;
 		internal float m_length;
 		internal string m_eventMethod;
-
-		public string name => m_name;
 	}
 
 	// Legacy Animation with named clips; a clip may carry one event, sent to the GameObject when the clip ends.
@@ -302,10 +291,8 @@ namespace UnityEngine
 
 		public void AddClipEvent(string clip, float length, string methodName)
 		{
-			m_clips[clip] = new AnimationState { m_name = clip, m_length = length, m_eventMethod = methodName };
+			m_clips[clip] = new AnimationState { m_length = length, m_eventMethod = methodName };
 		}
-
-		public bool isPlaying => m_current is not null;
 
 		public bool Play(string animation)
 		{
