@@ -7,6 +7,7 @@ public static class GooglePlayBilling
 	public enum ResponseCode
 	{
 		OK,
+		UserCanceled,
 		BillingUnavailable,
 		ItemUnavailable,
 		ItemAlreadyOwned,
