@@ -15,7 +15,6 @@ public class LocationEffect
         OnActive,
         OnInactive,
         GainAlly,
-        LoseGame,
         ActionRequired
     }
 
