@@ -115,6 +115,10 @@ public static partial class GameScene
 		chooseAlly.buttonAlly2 = Radio(chooseAlly, "buttonAlly2", chooseAlly, "Ally2Tapped", 24);
 		chooseAlly.buttonAlly3 = Radio(chooseAlly, "buttonAlly3", chooseAlly, "Ally3Tapped", 24);
 		chooseAlly.prefabSparkleBlast = SparklePrefab();
+		// The chosen ally's cost sits in its own group: the dialog hides the group as it opens, the ability view shows it on a choice.
+		chooseAlly.allyAbilityView = SceneKit.Add<AllyAbilityView>(chooseAlly, "allyAbilityView");
+		chooseAlly.textTrophyCost = SceneKit.Add<SpriteText>(SceneKit.Child(chooseAlly.gameObject, "trophyCost"), "textTrophyCost");
+		chooseAlly.allyAbilityView.textTrophyCost = chooseAlly.textTrophyCost;
 
 		DialogDarkPharaohDrPratleyMissing drPratley = Dialog<DialogDarkPharaohDrPratleyMissing>(full, "dialogDrPratleyMissing");
 		drPratley.DialogIconView = OriginIcon(drPratley, "DialogIconView");

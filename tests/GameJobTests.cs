@@ -6,7 +6,7 @@ using Xunit;
 // The in-game jobs (J10-J22) driven through the player's Game scene and commands.
 public class GameJobTests
 {
-	const string Roll = "tap locationPlay/diceView/diceActionView/buttonRoll";
+	internal const string Roll = "tap locationPlay/diceView/diceActionView/buttonRoll";
 	const string Fail = "tap locationPlay/infoView/failButton";
 
 	static void NewGame(TestSession s, params Investigator.InvestigatorID[] team)
@@ -17,13 +17,13 @@ public class GameJobTests
 		s.Run("tap DialogManager/FullDialogs/dialogNewGame/buttonConfirm", "wait 2");
 	}
 
-	static T View<T>(System.Func<T, bool> match) where T : Component
+	internal static T View<T>(System.Func<T, bool> match) where T : Component
 	{
 		return EngineHost.RootObjects.SelectMany(r => r.GetComponentsInChildren<T>()).FirstOrDefault(match);
 	}
 
 	// Chooses the map pin of that location, plays it and skips the intro.
-	static void Enter(TestSession s, Location.LocationID id)
+	internal static void Enter(TestSession s, Location.LocationID id)
 	{
 		MapLocationView pin = View<MapLocationView>(v => v.ModelObject != null && v.ModelObject.ID == id);
 		Assert.NotNull(pin);
@@ -32,13 +32,13 @@ public class GameJobTests
 		Assert.Equal(id, GameModel.Instance.ActiveLocation.ID);
 	}
 
-	static string DiePath(Die die)
+	internal static string DiePath(Die die)
 	{
 		return "locationPlay/diceView/" + View<DieView>(v => v.ModelObject == die).name + "/dieInteractArea";
 	}
 
-	// Rolls until the location ends: each roll drags onto a task the dice the model says complete it, or loses a die to the vortex.
-	static void PlayLocationOut(TestSession s)
+	// Rolls until the location ends: each roll drags onto the last task it completes the dice the model says complete it, or loses a die to the vortex.
+	internal static void PlayLocationOut(TestSession s)
 	{
 		GameModel model = GameModel.Instance;
 		for (int rolls = 0; rolls < 8 && model.ActiveLocation != null && model.State != GameModel.GameState.Move; rolls++)
@@ -47,7 +47,7 @@ public class GameJobTests
 			if (model.State != GameModel.GameState.LocationResolve_PostRoll)
 				continue;
 			List<Die> rolling = model.GetRollingDice();
-			Task task = model.ActiveLocation.GetTasksAbleToCompleteWithRoll(rolling).FirstOrDefault();
+			Task task = model.ActiveLocation.GetTasksAbleToCompleteWithRoll(rolling).LastOrDefault();
 			if (task == null)
 			{
 				s.Run("drag " + DiePath(rolling[0]) + " locationPlay/diceView/diceActionView/vortex", "wait 5");

@@ -1,0 +1,60 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The campaigns' own rules (J29-J32) through the Game scene; a paid pack is marked owned by the test, as the billing stand-in lets only a test do.
+public class CampaignTests
+{
+	static TestSession NewGame(string pack, CampaignBase.CampaignType campaign, params Investigator.InvestigatorID[] team)
+	{
+		TestSession s = new TestSession();
+		if (pack != null)
+			GooglePlayBilling.MarkOwnedForTest(pack);
+		s.StartNewGame(campaign, team);
+		return s;
+	}
+
+	static void Post(GameNotification.GameNotificationType type, int data, object source, int times = 1)
+	{
+		for (int i = 0; i < times; i++)
+			GameNotificationProcessor.Instance.PostNotification(new GameNotification(type, data), source);
+	}
+
+	// J31: with both ally slots full a third ally opens the choose-ally dialog, whose two choices fill the slots and are saved;
+	// the Cairo stage ends at the midnight after eight clock advances, the desert stage at six elder signs, and the battle at
+	// Where Are We won begins stage 3.
+	[Fact]
+	public void TheDarkPharaohChoosesAlliesAndReachesStage3()
+	{
+		using (TestSession s = NewGame("nyarlathotep", CampaignBase.CampaignType.Nyarlathotep, Investigator.InvestigatorID.DOCTOR))
+		{
+			s.Run("tap dialogNewGame/buttonConfirm", "wait 2");
+			CampaignNyarlathotep pharaoh = (CampaignNyarlathotep)GameModel.Instance.Campaign;
+			foreach (Ally.AllyID ally in new[] { Ally.AllyID.HEALER, Ally.AllyID.PRIESTESS, Ally.AllyID.HISTORIAN })
+			{
+				TestSession.Live<HeaderViewController>().AnimateAndPostNotification(new GameNotification(GameNotification.GameNotificationType.Ally, (int)ally), Vector3.zero, null);
+				s.Run("wait 3");
+			}
+			Assert.Contains("dialogChooseAlly/buttonAlly3 [tap]", s.Show());
+			s.Run("tap dialogChooseAlly/buttonAlly3", "tap dialogChooseAlly/buttonAlly1", "tap dialogChooseAlly/buttonConfirm", "wait 3");
+			Assert.Equal(Ally.AllyID.HISTORIAN, pharaoh.Ally1.Id);
+			Assert.Equal(Ally.AllyID.HEALER, pharaoh.Ally2.Id);
+
+			// Seven advances, and the end of this turn makes the eighth.
+			Post(GameNotification.GameNotificationType.ClockAdvance, 0, pharaoh, 7);
+			s.Run("tap locationPick/mapView/entranceLocation/buttonInteract", "wait 1", "tap locationPick/buttonPlay", "wait 3",
+				"tap locationPick/previewView/parentEntrance/buttonTab2", "tap searchNormalView/buttonSpin", "wait 10",
+				"tap dialogNewInvestigator/buttonConfirm", "wait 10", "tap midnightController/buttonNext", "wait 10", "tap midnightController/buttonNext", "wait 10");
+			Assert.Equal(CampaignNyarlathotep.Stage.Stage2, pharaoh.CurrentStage);
+
+			s.Run("tap dialogDarkPharaohProgression/buttonConfirm", "wait 5");
+			Assert.Equal((int)Ally.AllyID.HISTORIAN, SaveLoadController.Instance.GetInt("Ally1"));
+			Post(GameNotification.GameNotificationType.ElderSign, 1, GameModel.Instance.ActiveInvestigator, 6);
+			s.Run("wait 20", "tap dialogDarkPharaohProgression/buttonConfirm", "wait 5", "tap locationPlay/playView/buttonSkipIntro", "wait 3");
+			Assert.Equal(CampaignNyarlathotep.Stage.PreStage3, pharaoh.CurrentStage);
+			Assert.Equal(Location.LocationID.WhereAreWe, GameModel.Instance.ActiveLocation.ID);
+			GameJobTests.PlayLocationOut(s);
+			Assert.Equal(CampaignNyarlathotep.Stage.Stage3, pharaoh.CurrentStage);
+		}
+	}
+}
