@@ -23,7 +23,7 @@ public static partial class GameScene
 		Button(header.cthulhuVC, "buttonInvestigatorPool", header.cthulhuVC, "InvestigatorPoolTapped");
 		header.cthulhuVC.dieDropHandler = SceneKit.Add<DieDropHandler>(header.cthulhuVC, "dieDropHandler");
 
-		header.ithaquaVC = SceneKit.Add<IthaquaCampaignViewController>(header, "ithaquaVC");
+		header.ithaquaVC = SceneKit.Add<IthaquaCampaignViewController>(header, "ithaquaVC", IthaquaCampaignViewController.kTag);
 		header.ithaquaVC.buttonInteract = Button(header.ithaquaVC, "buttonInteract", header.ithaquaVC, "SupplyTapped");
 
 		header.nyarVC = SceneKit.Add<NyarlathotepViewController>(header, "nyarVC");

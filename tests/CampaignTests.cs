@@ -20,6 +20,38 @@ public class CampaignTests
 			GameNotificationProcessor.Instance.PostNotification(new GameNotification(type, data), source);
 	}
 
+	// J30: the game opens on the battle before the museum, whose win pays 2 trophies; in the museum the supplies dialog sells a
+	// supply for them, refuses one more, and closes.
+	[Fact]
+	public void TheMuseumSellsASupplyForTwoTrophies()
+	{
+		using (TestSession s = NewGame("ithaqua", CampaignBase.CampaignType.Ithaqua, Investigator.InvestigatorID.DOCTOR))
+		{
+			CampaignIthaqua ithaqua = (CampaignIthaqua)GameModel.Instance.Campaign;
+			Investigator doctor = GameModel.Instance.ActiveInvestigator;
+			s.Run("tap locationPlay/playView/buttonSkipIntro", "wait 5");
+			GameJobTests.PlayLocationOut(s);
+			s.Run("tap dialogLocationSuccess/buttonConfirm", "wait 10", "tap dialogNewGame/buttonConfirm", "wait 10");
+			Assert.Equal(CampaignIthaqua.CampaignStage.Museum, ithaqua.CurrentStage);
+			Assert.Equal(2, doctor.Trophies);
+			Assert.Equal(1, ithaqua.SupplyCount);
+
+			s.Run("tap Header/ithaquaVC/buttonInteract", "wait 2");
+			string show = s.Show();
+			Assert.Contains("dialogIthaquaSupplyMuseum/parentMain/buttonBuySupply [tap]", show);
+			Assert.DoesNotContain("parentConfirmLaunch", show);
+			s.Run("tap dialogIthaquaSupplyMuseum/parentMain/buttonBuySupply", "wait 3");
+			Assert.Equal(0, doctor.Trophies);
+			Assert.Equal(2, ithaqua.SupplyCount);
+			Assert.Contains("ithaquaVC/textSupplyCount \"2\"", s.Show());
+
+			s.Run("tap dialogIthaquaSupplyMuseum/parentMain/buttonBuySupply", "wait 3");
+			Assert.Equal(2, ithaqua.SupplyCount);
+			s.Run("tap dialogIthaquaSupplyMuseum/buttonConfirm", "wait 3");
+			Assert.DoesNotContain("dialogIthaquaSupplyMuseum", s.Show());
+		}
+	}
+
 	// J31: with both ally slots full a third ally opens the choose-ally dialog, whose two choices fill the slots and are saved;
 	// the Cairo stage ends at the midnight after eight clock advances, the desert stage at six elder signs, and the battle at
 	// Where Are We won begins stage 3.
