@@ -115,6 +115,14 @@ public static partial class GameScene
 		return clip;
 	}
 
+	// A sprite with its one picture, as the editor set its frame.
+	static PackedSprite Picture(Component parent, string name, string clip)
+	{
+		PackedSprite sprite = SceneKit.Add<PackedSprite>(parent, name);
+		sprite.PlayAnim(clip);
+		return sprite;
+	}
+
 	// Shown only where the code turns it on (the test environment's debug buttons, closed panes).
 	static T Inactive<T>(T component) where T : Component
 	{

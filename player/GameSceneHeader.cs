@@ -22,6 +22,13 @@ public static partial class GameScene
 		header.cthulhuVC.buttonAmuletInfo = Button(header.cthulhuVC, "buttonAmuletInfo", header.cthulhuVC, "AmuletTapped");
 		Button(header.cthulhuVC, "buttonInvestigatorPool", header.cthulhuVC, "InvestigatorPoolTapped");
 		header.cthulhuVC.dieDropHandler = SceneKit.Add<DieDropHandler>(header.cthulhuVC, "dieDropHandler");
+		// The pool's count and glow sit on its image, which R'lyeh hides; the amulets show once earned.
+		header.cthulhuVC.imageInvestigatorBank = Picture(header.cthulhuVC, "imageInvestigatorBank", "Relic_MapAward");
+		header.cthulhuVC.textInvestigatorBank = SceneKit.Add<SpriteText>(header.cthulhuVC.imageInvestigatorBank, "textInvestigatorBank");
+		header.cthulhuVC.imageGlow = SceneKit.Add<SimpleSprite>(header.cthulhuVC.imageInvestigatorBank, "imageGlow");
+		header.cthulhuVC.amulet1 = Picture(header.cthulhuVC, "amulet1", "Relic_Amulet1");
+		header.cthulhuVC.amulet2 = Picture(header.cthulhuVC, "amulet2", "Relic_Amulet2");
+		header.cthulhuVC.amulet3 = Picture(header.cthulhuVC, "amulet3", "Relic_Amulet3");
 
 		header.ithaquaVC = SceneKit.Add<IthaquaCampaignViewController>(header, "ithaquaVC", IthaquaCampaignViewController.kTag);
 		header.ithaquaVC.buttonInteract = Button(header.ithaquaVC, "buttonInteract", header.ithaquaVC, "SupplyTapped");

@@ -20,6 +20,37 @@ public class CampaignTests
 			GameNotificationProcessor.Instance.PostNotification(new GameNotification(type, data), source);
 	}
 
+	// J29: on the ocean a die dragged onto the investigation pool lowers it by the die's investigation value; once the pending
+	// dice cover the pool it refuses the next one, which stays in the tray.
+	[Fact]
+	public void TheInvestigationPoolTakesDiceUntilTheyCoverIt()
+	{
+		using (TestSession s = NewGame("cthulhu", CampaignBase.CampaignType.Cthulhu, Investigator.InvestigatorID.DOCTOR, Investigator.InvestigatorID.STUDENT))
+		{
+			s.Run("tap dialogNewGame/buttonConfirm", "wait 2");
+			CampaignCthulhu cthulhu = (CampaignCthulhu)GameModel.Instance.Campaign;
+			Post(GameNotification.GameNotificationType.ElderSign, 1, GameModel.Instance.ActiveInvestigator, 7);
+			s.Run("wait 10", "tap dialogOceanBegin/buttonConfirm", "wait 3");
+			Post(GameNotification.GameNotificationType.DiePoolBank, -28, cthulhu);
+			s.Run("wait 3");
+			Assert.Contains("cthulhuVC/imageInvestigatorBank/textInvestigatorBank \"2\"", s.Show());
+
+			GameJobTests.Enter(s, Location.LocationID.ThingsOfTheDeep);
+			s.Run(GameJobTests.Roll, "wait 5");
+			Die two = GameModel.Instance.GetRollingDice().First(d => d.Result == Die.DieResult.INVESTIGATION2);
+			Die three = GameModel.Instance.GetRollingDice().First(d => d.Result == Die.DieResult.INVESTIGATION3);
+			string threeIcon = GameJobTests.DiePath(three).Replace("dieInteractArea", "dieIcon <Investigation3>");
+			s.Run("drag " + GameJobTests.DiePath(two) + " Header/cthulhuVC/dieDropHandler", "wait 2");
+			Assert.Equal(Die.DieState.Used, two.State);
+			Assert.Contains("textInvestigatorBank \"0\"", s.Show());
+
+			s.Run("drag " + GameJobTests.DiePath(three) + " Header/cthulhuVC/dieDropHandler", "wait 2");
+			Assert.Equal(Die.DieState.Rolling, three.State);
+			Assert.Equal(2, cthulhu.PendingInvestigationPoolAmountToApply);
+			Assert.Contains(threeIcon, s.Show());
+		}
+	}
+
 	// J30: the game opens on the battle before the museum, whose win pays 2 trophies; in the museum the supplies dialog sells a
 	// supply for them, refuses one more, and closes.
 	[Fact]
