@@ -120,4 +120,30 @@ public class CampaignTests
 			Assert.Equal(CampaignNyarlathotep.Stage.Stage3, pharaoh.CurrentStage);
 		}
 	}
+
+	// J32: Tsathoggua's entrance sells at twice Yig's prices (clue 1, common 2, unique 3, spell 2, elder sign 10), and a purchase
+	// spends the doubled price.
+	[Fact]
+	public void TsathogguasEntranceSellsAtTwiceThePrice()
+	{
+		using (TestSession s = NewGame(null, CampaignBase.CampaignType.Tsathoggua, Investigator.InvestigatorID.DOCTOR))
+		{
+			s.Run("tap dialogNewGame/buttonConfirm", "wait 2");
+			Investigator doctor = GameModel.Instance.ActiveInvestigator;
+			int items = doctor.GetAllInventoryItems().Count;
+			Post(GameNotification.GameNotificationType.TrophyCurrent, 5, doctor);
+			s.Run("wait 2", "tap locationPick/mapView/entranceLocation/buttonInteract", "wait 1", "tap locationPick/buttonPlay", "wait 3",
+				"tap locationPick/previewView/parentEntrance/buttonTab3", "wait 1");
+			string show = s.Show();
+			Assert.Contains("shopNormalView/buttonClue [tap] \"2\"\n", show);
+			Assert.Contains("shopNormalView/buttonCommon [tap] \"4\"\n", show);
+			Assert.Contains("shopNormalView/buttonUnique [tap] \"6\"\n", show);
+			Assert.Contains("shopNormalView/buttonSpell [tap] \"4\"\n", show);
+			Assert.Contains("shopNormalView/lastItem/buttonElderSign [tap] \"20\"\n", show);
+
+			s.Run("tap shopNormalView/buttonClue", "wait 5");
+			Assert.Equal(3, doctor.Trophies);
+			Assert.Equal(items + 1, doctor.GetAllInventoryItems().Count);
+		}
+	}
 }
