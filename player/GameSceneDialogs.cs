@@ -293,11 +293,6 @@ public static partial class GameScene
 
 	static GameObject ResultPrefab()
 	{
-		if (resultPrefab == null)
-		{
-			resultPrefab = SceneKit.Prefab("LocationResult");
-			resultPrefab.AddComponent<ResultView>();
-		}
-		return resultPrefab;
+		return SceneKit.SharedPrefab<ResultView>(ref resultPrefab, "LocationResult");
 	}
 }

@@ -46,9 +46,7 @@ public static partial class GameScene
 		header.transitionBlinds.goShadeBottom = SceneKit.Child(header.transitionBlinds.gameObject, "goShadeBottom");
 		header.transitionBlinds.goShadeBottom.transform.localPosition = new Vector3(0f, -5f, 0f);
 
-		GameObject notification = SceneKit.Prefab("HeaderNotification");
-		notification.AddComponent<HeaderNotificationView>();
-		header.notificationPrefab = notification;
+		header.notificationPrefab = NotificationPrefab("HeaderNotification").gameObject;
 		return header;
 	}
 

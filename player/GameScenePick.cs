@@ -195,11 +195,6 @@ public static partial class GameScene
 
 	static GameObject TaskIconPrefab()
 	{
-		if (taskIconPrefab == null)
-		{
-			taskIconPrefab = SceneKit.Prefab("TaskIcon");
-			taskIconPrefab.AddComponent<TaskIconView>();
-		}
-		return taskIconPrefab;
+		return SceneKit.SharedPrefab<TaskIconView>(ref taskIconPrefab, "TaskIcon");
 	}
 }

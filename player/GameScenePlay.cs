@@ -99,9 +99,8 @@ public static partial class GameScene
 		midnight.meshLocationIcon = Mesh(midnight.locationParent, "meshLocationIcon");
 		midnight.clockParent = SceneKit.Child(midnightObject, "clockParent");
 		midnight.clockHand = SceneKit.Child(midnight.clockParent, "clockHand");
-		midnight.buttonNext = Button(midnight, "buttonNext", midnight, "NextSequence");
 		// Outside midnight the button and the effect views are off, as each midnight leaves them.
-		midnight.buttonNext.gameObject.SetActive(false);
+		midnight.buttonNext = Inactive(Button(midnight, "buttonNext", midnight, "NextSequence"));
 		foreach (ResultView view in midnight.effectViews)
 			view.SetVisible(false);
 		midnight.prefabNotificationView = NotificationPrefab("MidnightNotification");
@@ -112,11 +111,6 @@ public static partial class GameScene
 
 	static GameObject SparklePrefab()
 	{
-		if (sparklePrefab == null)
-		{
-			sparklePrefab = SceneKit.Prefab("SparkleBlast");
-			sparklePrefab.AddComponent<SparkleBlastView>();
-		}
-		return sparklePrefab;
+		return SceneKit.SharedPrefab<SparkleBlastView>(ref sparklePrefab, "SparkleBlast");
 	}
 }

@@ -51,6 +51,14 @@ public static class SceneKit
 		return Prefab(name).AddComponent<T>();
 	}
 
+	// A prefab that several parts of one scene clone is built once for that scene; a new load destroys it with the holder.
+	public static GameObject SharedPrefab<T>(ref GameObject cache, string name) where T : Component
+	{
+		if (cache == null)
+			cache = Prefab<T>(name).gameObject;
+		return cache;
+	}
+
 	// The main camera sits under a rig, as the game moves the rig and reads Camera.main.transform.parent.
 	public static Camera MainCamera(string rigName = "CameraRig")
 	{
