@@ -124,6 +124,22 @@ public static partial class GameScene
 		drPratley.DialogIconView = OriginIcon(drPratley, "DialogIconView");
 		DialogDarkPharaohDeadAlly deadAlly = Dialog<DialogDarkPharaohDeadAlly>(full, "dialogDeadAlly");
 		DialogDarkPharaohProgression progression = Dialog<DialogDarkPharaohProgression>(full, "dialogDarkPharaohProgression");
+		progression.parentAct1 = SceneKit.Child(progression.gameObject, "parentAct1");
+		progression.parentAct2 = SceneKit.Child(progression.gameObject, "parentAct2");
+		progression.textAct2Intro = SceneKit.Add<SpriteText>(progression.parentAct2, "textAct2Intro");
+		progression.textAct2LingeringEffect = SceneKit.Add<SpriteText>(progression.parentAct2, "textAct2LingeringEffect");
+		progression.textAct2LingeringDescription = SceneKit.Add<SpriteText>(progression.parentAct2, "textAct2LingeringDescription");
+		progression.iconAct2LingeringEffect = SceneKit.Add<HeaderNotificationView>(progression.parentAct2, "iconAct2LingeringEffect");
+		progression.parentAct3 = SceneKit.Child(progression.gameObject, "parentAct3");
+		progression.textAct3 = SceneKit.Add<SpriteText>(progression.parentAct3, "textAct3");
+		progression.textAct3Lingering = SceneKit.Add<SpriteText>(progression.parentAct3, "textAct3Lingering");
+		progression.iconAct3Lingering = SceneKit.Add<HeaderNotificationView>(progression.parentAct3, "iconAct3Lingering");
+		progression.parentBoss1 = SceneKit.Child(progression.gameObject, "parentBoss1");
+		progression.textActBoss1 = SceneKit.Add<SpriteText>(progression.parentBoss1, "textActBoss1");
+		progression.parentBoss2 = SceneKit.Child(progression.gameObject, "parentBoss2");
+		progression.textBoss2Description = SceneKit.Add<SpriteText>(progression.parentBoss2, "textBoss2Description");
+		progression.textBoss2Lingering = SceneKit.Add<SpriteText>(progression.parentBoss2, "textBoss2Lingering");
+		progression.iconFinalBossLingering = SceneKit.Add<HeaderNotificationView>(progression.parentBoss2, "iconFinalBossLingering");
 		DialogCampaignCutscene cutscene = Dialog<DialogCampaignCutscene>(full, "dialogCutscene");
 		DialogInfoInvestigationPool investigationPool = Dialog<DialogInfoInvestigationPool>(full, "dialogInvestigationPool");
 		DialogInfoRylehAppears rlyehAppears = Dialog<DialogInfoRylehAppears>(full, "dialogRlyehAppears");
@@ -139,9 +155,16 @@ public static partial class GameScene
 		discard.inventoryList = BuildInventoryList(discard.inventoryParent.transform, "inventoryList");
 		discard.originView = OriginIcon(discard, "originView");
 		discard.results = Many<ResultView>(discard, "result", 6);
+		discard.parentDiscardedInventory = SceneKit.Child(discard.gameObject, "parentDiscardedInventory");
+		discard.resultSelectedInventory = SceneKit.Add<ResultView>(discard.parentDiscardedInventory, "resultSelectedInventory");
+		discard.textSelectedDescription = SceneKit.Add<SpriteText>(discard.parentDiscardedInventory, "textSelectedDescription");
 
 		DialogMonsterLog monsterLog = Dialog<DialogMonsterLog>(full, "dialogMonsterLog");
+		monsterLog.parentNoMonsters = SceneKit.Child(monsterLog.gameObject, "parentNoMonsters");
+		monsterLog.textNoMonsters = SceneKit.Add<SpriteText>(monsterLog.parentNoMonsters, "textNoMonsters");
 		monsterLog.parentMonsters = SceneKit.Child(monsterLog.gameObject, "parentMonsters");
+		monsterLog.textMonsterAppears = SceneKit.Add<SpriteText>(monsterLog.parentMonsters, "textMonsterAppears");
+		monsterLog.textMonsterFlavor = SceneKit.Add<SpriteText>(monsterLog.parentMonsters, "textMonsterFlavor");
 		monsterLog.buttonNext = Button(monsterLog.parentMonsters, "buttonNext", monsterLog, "NextMonster");
 		monsterLog.buttonPrev = Button(monsterLog.parentMonsters, "buttonPrev", monsterLog, "PrevMonster");
 		monsterLog.taskMonster = BuildTaskView(monsterLog.parentMonsters, "taskMonster", null, null);
@@ -151,9 +174,17 @@ public static partial class GameScene
 		supplies.parentMain = SceneKit.Child(supplies.gameObject, "parentMain");
 		supplies.buttonBuySupply = Button(supplies.parentMain, "buttonBuySupply", supplies, "BuySupply");
 		supplies.buttonLaunchExpedition = Button(supplies.parentMain, "buttonLaunchExpedition", supplies, "LaunchExpedition");
+		supplies.textSupplyCost = SceneKit.Add<SpriteText>(supplies.parentMain, "textSupplyCost");
+		supplies.textBuyLabel = SceneKit.Add<SpriteText>(supplies.parentMain, "textBuyLabel");
+		supplies.textSupplyDescription = SceneKit.Add<SpriteText>(supplies.parentMain, "textSupplyDescription");
+		supplies.parentMuseumPlay = SceneKit.Child(supplies.gameObject, "parentMuseumPlay");
+		supplies.textMuseumPlay = SceneKit.Add<SpriteText>(supplies.parentMuseumPlay, "textMuseumPlay");
 		supplies.parentConfirmLaunch = SceneKit.Child(supplies.gameObject, "parentConfirmLaunch");
+		supplies.textLaunchDescription = SceneKit.Add<SpriteText>(supplies.parentConfirmLaunch, "textLaunchDescription");
 		Button(supplies.parentConfirmLaunch, "buttonLaunchConfirm", supplies, "LaunchExpeditionConfirm");
 		Button(supplies.parentConfirmLaunch, "buttonLaunchCancel", supplies, "LaunchExpeditionCancel");
+		supplies.parentTundraExplanation = SceneKit.Child(supplies.gameObject, "parentTundraExplanation");
+		supplies.textTundraDescription = SceneKit.Add<SpriteText>(supplies.parentTundraExplanation, "textTundraDescription");
 		DialogIthaquaAshley ashley = Dialog<DialogIthaquaAshley>(full, "dialogIthaquaAshley");
 
 		DialogIthaquaTundraStory story = Dialog<DialogIthaquaTundraStory>(full, "dialogIthaquaStory");
@@ -176,6 +207,14 @@ public static partial class GameScene
 		DialogInventoryItemUseTrophy trophyCost = Dialog<DialogInventoryItemUseTrophy>(full, "dialogTrophyCost");
 		trophyCost.dialogIconView = OriginIcon(trophyCost, "dialogIconView");
 		DialogDarkPharaohLingeringEffect lingering = Dialog<DialogDarkPharaohLingeringEffect>(full, "dialogLingeringEffect");
+		lingering.Act1Parent = SceneKit.Child(lingering.gameObject, "Act1Parent");
+		lingering.textAct1DrPratley = SceneKit.Add<SpriteText>(lingering.Act1Parent, "textAct1DrPratley");
+		lingering.textAct1Story = SceneKit.Add<SpriteText>(lingering.Act1Parent, "textAct1Story");
+		lingering.textAct1Instructions = SceneKit.Add<SpriteText>(lingering.Act1Parent, "textAct1Instructions");
+		lingering.ActsWithLingeringParent = SceneKit.Child(lingering.gameObject, "ActsWithLingeringParent");
+		lingering.textEffect = SceneKit.Add<SpriteText>(lingering.ActsWithLingeringParent, "textEffect");
+		lingering.effectView = SceneKit.Add<HeaderNotificationView>(lingering.ActsWithLingeringParent, "effectView");
+		lingering.textDescription = SceneKit.Add<SpriteText>(lingering.ActsWithLingeringParent, "textDescription");
 
 		// The manager comes after its dialogs: they set themselves up before it puts them away.
 		DialogViewController manager = managerObject.AddComponent<DialogViewController>();

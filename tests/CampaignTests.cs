@@ -71,6 +71,7 @@ public class CampaignTests
 			string show = s.Show();
 			Assert.Contains("dialogIthaquaSupplyMuseum/parentMain/buttonBuySupply [tap]", show);
 			Assert.DoesNotContain("parentConfirmLaunch", show);
+			Assert.DoesNotContain("Dialog Supply Tundra Description", show);
 			s.Run("tap dialogIthaquaSupplyMuseum/parentMain/buttonBuySupply", "wait 3");
 			Assert.Equal(0, doctor.Trophies);
 			Assert.Equal(2, ithaqua.SupplyCount);

@@ -276,7 +276,7 @@ public class GameJobTests
 		{
 			NewGame(s);
 			s.Run("tap Header/imageBG/ancientOneMiniView/buttonMonster", "wait 2");
-			Assert.Contains("dialogMonsterLog/textNoMonsters", s.Show());
+			Assert.Contains("dialogMonsterLog/parentNoMonsters/textNoMonsters", s.Show());
 			s.Run("tap dialogMonsterLog/buttonConfirm", "wait 2");
 
 			for (int i = 0; i < 2; i++)
