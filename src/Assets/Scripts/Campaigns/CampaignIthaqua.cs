@@ -305,7 +305,7 @@ public class CampaignIthaqua : CampaignBase {
 		{
 			pe.id = PhaseEffect.PhaseEffectID.FoB2;
 			pe.flavor = Localization.GetString(Localization.StringKey.UI_DialogIthaquaProgress_Phase4_2);
-			pe.effects.Add( new GameNotification(GameNotification.GameNotificationType.ElderSign, 8 - currentElderSignCount) );
+			pe.effects.Add( new GameNotification(GameNotification.GameNotificationType.ElderSign, phase4ESCount - currentElderSignCount) );
 		}
 		else if (roll < 75)
 		{
@@ -457,8 +457,8 @@ public class CampaignIthaqua : CampaignBase {
 			
 			dictStormLocations.Add( selectedLocation.ID, id );
 			candidates.Remove( selectedLocation );
-			AddStormEffectsToLocations();
 		}
+		AddStormEffectsToLocations();
 	}
 	
 	void AddStormEffectsToLocations()
