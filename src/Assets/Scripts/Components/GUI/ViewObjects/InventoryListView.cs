@@ -18,7 +18,7 @@ public class InventoryListView : MonoBehaviour {
             return isVisible;
         }
         set {
-            isVisible = true;
+            isVisible = value;
         }
     }
 
