@@ -44,6 +44,7 @@ public class EntranceShopView : MonoBehaviour
         costUnique = 3;     qtyUnique = 1;
         costElderSign = 10; qtyElderSign = 1;
         costRelic = 15;     qtyRelic = 1;
+        bool stageDescriptionSet = false;
         
         if (GameModel.Instance.Campaign.ID == CampaignBase.CampaignType.Tsathoggua)
         {
@@ -63,6 +64,7 @@ public class EntranceShopView : MonoBehaviour
                 {
                     textDescription.Text = Localization.GetString(
                         Localization.StringKey.UI_EntranceTab3_Nyar1_Description);
+                    stageDescriptionSet = true;
 
                     //get two items of each type
                     qtyClue = 2;
@@ -73,6 +75,7 @@ public class EntranceShopView : MonoBehaviour
                 {
                     textDescription.Text = Localization.GetString(
                         Localization.StringKey.UI_EntranceTab3_Nyar2_Description);
+                    stageDescriptionSet = true;
 
                     //clues: 2 instead of 1
                     costClue++;
@@ -87,6 +90,7 @@ public class EntranceShopView : MonoBehaviour
                 {
                     textDescription.Text = Localization.GetString(
                         Localization.StringKey.UI_EntranceTab3_Nyar3_Description);
+                    stageDescriptionSet = true;
 
                     //clues 3 instead 1 or 2
                     costClue = 3;
@@ -100,15 +104,15 @@ public class EntranceShopView : MonoBehaviour
             }
         }
 
-        if (GameModel.Instance.Campaign.IsOceanThemed())
+        if (!stageDescriptionSet && GameModel.Instance.Campaign.IsOceanThemed())
         {
             textDescription.Text = Localization.GetString(Localization.StringKey.UI_EntranceOceanCargoHold_Description);
         }
-        else if (GameModel.Instance.Campaign.IsTundraThemed())
+        else if (!stageDescriptionSet && GameModel.Instance.Campaign.IsTundraThemed())
         {
             textDescription.Text = Localization.GetString(Localization.StringKey.UI_EntranceTundraBuy_Description);
         }
-        else
+        else if (!stageDescriptionSet)
         {
             textDescription.Text = Localization.GetString(Localization.StringKey.UI_EntrancePreviewSouvenirs_Description);
         }
