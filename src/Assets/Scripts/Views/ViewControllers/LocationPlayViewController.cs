@@ -112,6 +112,8 @@ public class LocationPlayViewController : MonoBehaviour
 			{
 				animateYourself.CancelAnimationToPosition(kDiceAnimation);
 			}
+			
+			pendingTaskCompletionDieViews.Clear();
 		}
 		
 		GameModel model = GameModel.Instance;
