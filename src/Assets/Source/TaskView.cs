@@ -61,6 +61,7 @@ public class TaskView : MonoBehaviour {
 
 	private TaskDelegate toFireWhenDoneAnimating;
 	private int numPendingAnimations;
+	private Vector3 dieEffectScale = Vector3.one;
 
 	public Task ModelObject { get { return model; } }
 	
@@ -76,6 +77,7 @@ public class TaskView : MonoBehaviour {
 			buttonCancel.Hide(true);
 		}
 		if(imageDieAddedEffect != null) {
+			dieEffectScale = imageDieAddedEffect.transform.localScale;
 			imageDieAddedEffect.Hide(true);
 		}
 		if(lightning != null) {
@@ -328,6 +330,7 @@ public class TaskView : MonoBehaviour {
 	public void UpdateTaskWithDice(List<Die> pendingDice, Die newDie) {
 
 		imageDieAddedEffect.Hide(false);
+		imageDieAddedEffect.transform.localScale = dieEffectScale;
 
 		AnimateScale.Do(imageDieAddedEffect.gameObject, EZAnimation.ANIM_MODE.By, default(Vector3), new Vector3(1.5f, 1.5f, 1.0f), EZAnimation.cubicOut, 0.5f, 0.01f, null, null);
 		AnimateRotation.Do(imageDieAddedEffect.gameObject, EZAnimation.ANIM_MODE.By, default(Vector3), new Vector3(0.0f, 0.0f, 45.0f), EZAnimation.linear, 0.5f, 0.01f, null, null);
