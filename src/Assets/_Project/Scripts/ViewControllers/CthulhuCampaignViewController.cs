@@ -115,6 +115,7 @@ public class CthulhuCampaignViewController : MonoBehaviour
 		model = GameModel.Instance.Campaign as CampaignCthulhu;
 		if ( model == null )
 		{
+			RemoveEventListeners();
 			CthluhuDisable();
 			return;
 		}
