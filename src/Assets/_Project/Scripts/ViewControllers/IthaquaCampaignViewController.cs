@@ -41,6 +41,7 @@ public class IthaquaCampaignViewController : MonoBehaviour
 		AddEventListeners();
 		
 		gameObject.SetActive( true );
+		MyUnityHelpers.SetChildrenActive( gameObject, true );
 		
 		model = GameModel.Instance.Campaign as CampaignIthaqua;
 	}
