@@ -43,6 +43,10 @@ public class DialogMonsterAppears : DialogBase
 
 	public override void ConfirmDialog ()
 	{
+		if(!buttonConfirm.gameObject.activeSelf)
+		{
+			return;
+		}
 		List<Monster> monstersToMoveThru = new List<Monster>(dataQueue.Keys);
 		dataQueue.Remove(monstersToMoveThru[0]);
 		monster.MonsterBecameActive();
