@@ -1037,7 +1037,7 @@ public class GameModel
 
             if (curAdventure == null)
             {
-                continue;
+                break;
             }
 
             curAdventure.LocationEnteredPlay();
@@ -1994,7 +1994,7 @@ public class GameModel
                         Monster newMon  = curCampaign.DrawMonsterFromCup();
 
                         Location
-                            loc         = PlaceNewMonster(newMon);
+                            loc         = (newMon != null) ? PlaceNewMonster(newMon) : null;
 
                         if (newMon != null)
                         {
