@@ -865,7 +865,11 @@ public class Location {
         {
             Task task = tasks[i];
             monster = task as Monster;
-            if(monster != null)
+            if(monster != null && monster.IsPendingComplete && monster.CoveredTask == null)
+            {
+                continue;
+            }
+            if(monster != null && monster.IsPendingComplete == false)
             {
                 string monsterKey = prefixString + kPrefixKeyMonsterID + monsterIter.ToString();
                 string taskKey = prefixString + kPrefixTaskIndex + monsterIter.ToString();
