@@ -521,6 +521,7 @@ public partial class LocationFactory {
 		toAddTaskRoll.Clear ();
 		toAddTaskRoll.Add (new RollRequirement (RollRequirement.RollType.Investigation, 2));
 		toAddTaskRoll.Add (new RollRequirement (RollRequirement.RollType.Peril));
+		toAddTasks.Add (new Task (Task.MonsterStatus.None, toAddTaskRoll));
 
 		// ==========
 
