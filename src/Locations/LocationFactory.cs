@@ -116,7 +116,7 @@ public partial class LocationFactory
 		toAddTaskRoll.Add(new RollRequirement(RollRequirement.RollType.Terror));
 		toAddTaskResults = new List<GameNotification>();
 		toAddTaskResults.Add(new GameNotification(GameNotification.GameNotificationType.SanityCurrent, -1));
-		toAddTasks.Add(new Task(Task.MonsterStatus.None, toAddTaskRoll, new List<GameNotification>()));
+		toAddTasks.Add(new Task(Task.MonsterStatus.None, toAddTaskRoll, toAddTaskResults));
 
 		
 		toAddTaskRoll = new List<RollRequirement>();
@@ -124,7 +124,7 @@ public partial class LocationFactory
 		toAddTaskRoll.Add(new RollRequirement(RollRequirement.RollType.Lore));
 		toAddTaskResults = new List<GameNotification>();
 		toAddTaskResults.Add(new GameNotification(GameNotification.GameNotificationType.SanityCurrent, -1));
-		toAddTasks.Add(new Task(Task.MonsterStatus.None, toAddTaskRoll, new List<GameNotification>()));
+		toAddTasks.Add(new Task(Task.MonsterStatus.None, toAddTaskRoll, toAddTaskResults));
 		
 		toAddRewards.Add(new GameNotification(GameNotification.GameNotificationType.ClueCurrent));
 		toAddRewards.Add(new GameNotification(GameNotification.GameNotificationType.ClueCurrent));
