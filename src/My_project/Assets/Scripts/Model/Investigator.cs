@@ -233,7 +233,7 @@ public class Investigator
 		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.DiceRolled, 			new GameNotificationProcessor.GameNotificationListener(ListenerDiceRolled));
 		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.ClueUsed, 				new GameNotificationProcessor.GameNotificationListener(ListenerClueUsed));
 		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.SpellUsed, 			new GameNotificationProcessor.GameNotificationListener(ListenerSpellUsed));
-		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.TrophyTarget, 		new GameNotificationProcessor.GameNotificationListener(ListenerTrophy));
+		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.TrophyTarget, 		new GameNotificationProcessor.GameNotificationListener(ListenerTrophy));
 		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.RandomInventoryCurrent, new GameNotificationProcessor.GameNotificationListener(ListenerLoseInventory));
 		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.ClueCurrent, 			new GameNotificationProcessor.GameNotificationListener(ListenerLoseInventory));
 		notificationProcessor.AddEventListener(GameNotification.GameNotificationType.CommonItemCurrent, 	new GameNotificationProcessor.GameNotificationListener(ListenerLoseInventory));
@@ -271,7 +271,6 @@ public class Investigator
 		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.SpellUsed, 				new GameNotificationProcessor.GameNotificationListener(ListenerSpellUsed));
 		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.TrophyCurrent, 			new GameNotificationProcessor.GameNotificationListener(ListenerTrophy));
 		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.TrophyTarget, 			new GameNotificationProcessor.GameNotificationListener(ListenerTrophy));
-        notificationProcessor.AddEventListener(GameNotification.GameNotificationType.TrophyTarget, 			new GameNotificationProcessor.GameNotificationListener(ListenerTrophy));
 		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.RandomInventoryCurrent, new GameNotificationProcessor.GameNotificationListener(ListenerLoseInventory));
 		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.ClueCurrent, 			new GameNotificationProcessor.GameNotificationListener(ListenerLoseInventory));
 		notificationProcessor.RemoveEventListener(GameNotification.GameNotificationType.CommonItemCurrent, 	new GameNotificationProcessor.GameNotificationListener(ListenerLoseInventory));
@@ -1209,7 +1208,7 @@ public class Investigator
 			{
 				for (int i = 0; i < amount; ++i)
 				{
-					InventoryUsed(item);
+					InventoryDiscarded(item);
 				}
 				return; // Should only be one clue stack listed, but return to be safe
 			}
@@ -1262,7 +1261,7 @@ public class Investigator
 		maxStamina = newValue;
 		if (currentStamina > maxStamina) // This will cause the display to reset
 		{
-			AffectStamina(0);
+			AffectStamina(maxStamina - currentStamina);
 		}
 	}
 	
@@ -1271,7 +1270,7 @@ public class Investigator
 		maxSanity = newValue;
 		if (currentSanity > maxSanity) // This will cause the display to reset
 		{
-			AffectSanity(0);
+			AffectSanity(maxSanity - currentSanity);
 		}
 	}
 
