@@ -32,9 +32,7 @@ public class DiceActionView : MonoBehaviour
         if( currentState == newState )
             return;
 
-        currentState = newState;
-		
-			switch( currentState )
+			switch( newState )
 			{            
 				case DiceActionStates.Hidden:
 					SetHidden();
@@ -49,6 +47,8 @@ public class DiceActionView : MonoBehaviour
 					SetDiceRollActive();
 					break;
 			}
+
+        currentState = newState;
 	}
 		
 	public void SetInputAllowed(bool isAllowed)
@@ -64,7 +64,11 @@ public class DiceActionView : MonoBehaviour
             particleBookActive.emit = false;
         }
 		else
-			ChangeState(currentState);
+		{
+			DiceActionStates state = currentState;
+			currentState = DiceActionStates.Hidden;
+			ChangeState(state);
+		}
 	}
 	
 	protected void StartDieDestroyedAnimation()
