@@ -206,10 +206,10 @@ public class MapView : MonoBehaviour {
 	public void NewLocationSelected(MapLocationView tappedView) {
 		Location tappedLocation = tappedView.ModelObject;
 		if (tappedLocation == null) {
-			if (tappedView.ModelObject.ID == Location.LocationID.Entrance) {
+			if (tappedView == entranceLocation) {
 				tappedLocation = entranceLocation.ModelObject;
 			}
-			else if (tappedView.ModelObject.ID == Location.LocationID.RlyehCthulhu) {
+			else if (tappedView == rlyehLocation) {
 				tappedLocation = rlyehLocation.ModelObject;
 			}
 			else {
@@ -265,8 +265,8 @@ public class MapView : MonoBehaviour {
 	}
 	
 	public void GrowIcon() {
-		isAnimating = true;
 		if (matSelectIcon != null && matSelectIcon.mainTexture != null) {
+			isAnimating = true;
 			meshSelectedIcon.gameObject.SetActive(true);
 			locationIconScaleAnim = AnimateScale.Do(meshSelectedIcon.gameObject, EZAnimation.ANIM_MODE.FromTo, new Vector3(0.0f, 0.0f, 1.0f), fullScaleIcon, EZAnimation.linear, 0.25f, 0.0f, null, AnimationDelegateSelectorDoneScaling);
 		}
