@@ -742,21 +742,23 @@ public class HeaderViewController : MonoBehaviour
 
 			case GameNotification.GameNotificationType.InventoryUse_Available:
 			{
-				if(isInputAllowed)
-				{
-					investigatorMiniView.ShowInventoryButtonHighlight(true);
-				}
+				investigatorMiniView.ShowInventoryButtonHighlight(true);
 				prevInventoryState = investigatorMiniView.InventoryBag;
+				if(!isInputAllowed)
+				{
+					investigatorMiniView.InventoryBag = InvestigatorHeaderView.InventoryBagState.Disabled;
+				}
 			}
 			break;
 
 			case GameNotification.GameNotificationType.InventoryUse_Unavailable:
 			{
-				if(isInputAllowed)
-				{
-					investigatorMiniView.ShowInventoryButtonHighlight(false);
-				}
+				investigatorMiniView.ShowInventoryButtonHighlight(false);
 				prevInventoryState = investigatorMiniView.InventoryBag;
+				if(!isInputAllowed)
+				{
+					investigatorMiniView.InventoryBag = InvestigatorHeaderView.InventoryBagState.Disabled;
+				}
 			}
 			break;
 
