@@ -95,6 +95,11 @@ public class DialogCampaignCutscene : DialogBase
 		// Cancelling is ignored while the cutscene plays
     }
 
+    public override void ConfirmDialog()
+    {
+		// Confirming is ignored while the cutscene plays; cleanup closes the dialog
+    }
+
     protected IEnumerator CleanupAndCloseDialog()
     {
         StopCoroutine(currentlyRunningCutscene);
