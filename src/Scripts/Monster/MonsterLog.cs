@@ -148,6 +148,9 @@ public class MonsterLog
 					break;
 			}
 
+			if (logEntry==null)
+				continue;
+
 			logEntry.isNew = false;
 			log.Add(logEntry);
 		}
