@@ -149,22 +149,22 @@ public class InvestigatorPool
 		allInvestigators.Add(ModelFactory.CreateInvestigator(Investigator.InvestigatorID.MARTIALARTIST));
 
 		Investigator unlockInv = ModelFactory.CreateInvestigator(Investigator.InvestigatorID.ATHLETE);
-		if (!GameOptions.Instance.WasAzathothDefeated || GlobalGameInfo.unlockAllInvestigators)
+		if (!GameOptions.Instance.WasAzathothDefeated && !GlobalGameInfo.unlockAllInvestigators)
 			unlockInv.SetLockedOut(Localization.GetString(Localization.StringKey.UI_MenuInvestigatorPanelView_LockedOut_AbilityText_Azathoth));
 		allInvestigators.Add(unlockInv);
 
 		unlockInv = ModelFactory.CreateInvestigator(Investigator.InvestigatorID.EXPEDITIONLEADER);
-		if (!GameOptions.Instance.WasCthulhuDefeated || GlobalGameInfo.unlockAllInvestigators)
+		if (!GameOptions.Instance.WasCthulhuDefeated && !GlobalGameInfo.unlockAllInvestigators)
 			unlockInv.SetLockedOut(Localization.GetString(Localization.StringKey.UI_MenuInvestigatorPanelView_LockedOut_AbilityText_Cthulhu));
 		allInvestigators.Add(unlockInv);
 
 		unlockInv = ModelFactory.CreateInvestigator(Investigator.InvestigatorID.URCHIN);
-		if (!GameOptions.Instance.WasIthaquaDefeated || GlobalGameInfo.unlockAllInvestigators)
+		if (!GameOptions.Instance.WasIthaquaDefeated && !GlobalGameInfo.unlockAllInvestigators)
 			unlockInv.SetLockedOut(Localization.GetString(Localization.StringKey.UI_MenuInvestigatorPanelView_LockedOut_AbilityText_Ithaqua));
 		allInvestigators.Add(unlockInv);
 
 		unlockInv = ModelFactory.CreateInvestigator(Investigator.InvestigatorID.DREAMER);
-        if (!GameOptions.Instance.WasNyarlathotepDefeated || GlobalGameInfo.unlockAllInvestigators)
+        if (!GameOptions.Instance.WasNyarlathotepDefeated && !GlobalGameInfo.unlockAllInvestigators)
 			unlockInv.SetLockedOut(Localization.GetString(Localization.StringKey.UI_MenuInvestigatorPanelView_LockedOut_AbilityText_Nyarlathotep));
 		allInvestigators.Add(unlockInv);
     }
