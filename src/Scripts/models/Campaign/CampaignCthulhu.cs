@@ -775,7 +775,7 @@ public class CampaignCthulhu : CampaignBase
         {
             isPhase2 = true;
             this.goalDescription = Localization.GetString( Localization.StringKey.AncientOne_Cthulhu_Goal2);
-            this.maxElderSignCount = currentElderSignCount + 4;
+            this.maxElderSignCount = kESCthulhuProgression + 4;
         }
         else
         {
