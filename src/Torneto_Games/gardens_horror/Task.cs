@@ -351,12 +351,17 @@ public class Task
         //This is for "AnyAssigned" - any dice can be assigned, regardless of value.
         foreach (RollRequirement requirement in leftOverRequirements)
         {
-            foreach (Die die in pooledDice)
+            foreach (Die die in new List<Die>(pooledDice))
             {
+                if (requirement.qty <= 0)
+                {
+                    break;
+                }
                 int qtySatisfiedRequirement = requirement.DieMatchesRollRequirement(die.Result);
                 if (qtySatisfiedRequirement > 0)
                 {
                     requirement.qty -= qtySatisfiedRequirement;
+                    pooledDice.Remove(die);
                 }
             }
         }
