@@ -237,7 +237,7 @@ public partial class LocationFactory
         toAddRewards.Add(new GameNotification(GameNotification.GameNotificationType.Monster));
         toAddRewards.Add(new GameNotification(GameNotification.GameNotificationType.ElderSign));
         toAddFails.Add(new GameNotification(GameNotification.GameNotificationType.SanityCurrent, -1));
-        toAddFails.Add(new GameNotification(GameNotification.GameNotificationType.ClueCurrent, 1));
+        toAddFails.Add(new GameNotification(GameNotification.GameNotificationType.ClueCurrent, -1));
         locationEffect = null;
     }
 
