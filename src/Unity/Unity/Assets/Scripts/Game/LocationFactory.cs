@@ -320,6 +320,7 @@ public partial class LocationFactory {
 
 		toAddLocationEvents = new List<GameNotification>();
 		toAddLocationEvents.Add(new GameNotification(GameNotification.GameNotificationType.TerrorLocationFail));
+		locationEffect = new LocationEffect(LocationEffect.EffectTiming.Terror, string.Empty, toAddLocationEvents);
 	}
 
 	private static void AquaticAttack(){
