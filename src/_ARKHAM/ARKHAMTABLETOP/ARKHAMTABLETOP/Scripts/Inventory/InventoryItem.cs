@@ -275,6 +275,15 @@ public class InventoryItem
 
             case InventoryID.Clue:
                 return InventoryType.Clue;
+
+            case InventoryID.Ally_Researcher:
+            case InventoryID.Ally_MonsterHunter:
+            case InventoryID.Ally_FortuneTeller:
+                return InventoryType.Ally;
+
+            case InventoryID.Relic_LightningGun:
+            case InventoryID.Relic_CabalaOfSaboth:
+                return InventoryType.Relic;
         }
         UnityEngine.Debug.LogError("InventoryItem.ConvertIDToInventoryType - Unable to convert ID: " + toConvert + " to type");
         return InventoryType.Clue;
