@@ -325,7 +325,7 @@ public class CampaignNyarlathotep : CampaignBase
 	{
 		MythosCard card = base.GetNextMythosEffect();
 		
-		if (CurrentStage == Stage.Stage1)
+		if (CurrentStage == Stage.Stage1 || CurrentStage == Stage.Finale1 || CurrentStage == Stage.Finale2)
 		{
 			return card;
 		}
@@ -474,6 +474,29 @@ public class CampaignNyarlathotep : CampaignBase
 		if (_curStage == Stage.Finale2)
 		{
 			_curLingeringEffect = new LingeringEffectLockInventory(loadedEffect);
+			switch (loadedEffect)
+			{
+				case LingeringEffect.LingeringEffectId.Clue:
+				{
+					_randomBossLocationID = Location.LocationID.GodOfTheBloodyTongue;
+					break;
+				}
+				case LingeringEffect.LingeringEffectId.UniqueItem:
+				{
+					_randomBossLocationID = Location.LocationID.TheCrawlingChaos;
+					break;
+				}
+				case LingeringEffect.LingeringEffectId.Spell:
+				{
+					_randomBossLocationID = Location.LocationID.DwellerInDarkness;
+					break;
+				}
+				case LingeringEffect.LingeringEffectId.CommonItem:
+				{
+					_randomBossLocationID = Location.LocationID.TheBlackDemon;
+					break;
+				}
+			}
 		}
 		else
 		{
