@@ -63,6 +63,7 @@ public class NyarlathotepViewController : MonoBehaviour {
         _campaignModel = GameModel.Instance.Campaign as CampaignNyarlathotep;
 
         if (_campaignModel == null) {
+            RemoveEventListeners();
             SetActive(false);
             return;
         }
