@@ -74,6 +74,17 @@ public class ModelTests
 			model.DebugAddDoomTrack();
 			model.DebugAddDoomTrack();
 			model.GetAllInvestigators()[1].AffectStamina(-2);
+			// A monster defeated during the location but not yet removed stands before a live one on the same location.
+			Location lair = model.GetAvailableLocations().First(l => l.AcceptsMonsters && l.ID != Location.LocationID.Entrance);
+			Monster defeated = model.Campaign.DrawMonsterFromCup();
+			Monster live = model.Campaign.DrawMonsterFromCup();
+			foreach (Monster monster in new[] { defeated, live })
+			{
+				Assert.True(lair.AssignMonsterToLocation(monster));
+				GameNotificationProcessor.Instance.PostNotification(new GameNotification(GameNotification.GameNotificationType.MonsterAppeared), monster, lair);
+			}
+			defeated.IsPendingComplete = true;
+			List<Monster.MonsterID> logged = model.MonsterHistory.Log.Select(e => e.idMonster).ToList();
 			List<Location.LocationID> locations = model.GetAvailableLocations().Select(l => l.ID).ToList();
 			List<string> investigators = model.GetAllInvestigators().Select(Describe).ToList();
 			Assert.Equal(1, Drain(model.GameStateSave()));
@@ -91,6 +102,11 @@ public class ModelTests
 			Assert.Equal(Investigator.InvestigatorID.NUN, model.ActiveInvestigator.ID);
 			Assert.Equal(3, model.Clock.Value);
 			Assert.Equal(2, model.Campaign.CampaignFailQty);
+			Location loadedLair = model.GetAvailableLocations().Single(l => l.ID == lair.ID);
+			Monster loadedLive = Assert.Single(loadedLair.GetMonsterTasks());
+			Assert.Equal(live.MonsterTaskID, loadedLive.MonsterTaskID);
+			Assert.False(loadedLive.IsPendingComplete);
+			Assert.Equal(logged.Where(id => id != defeated.MonsterTaskID), model.MonsterHistory.Log.Select(e => e.idMonster));
 		}
 	}
 
