@@ -117,6 +117,10 @@ public class ModelTests
 		{
 			GooglePlayBilling.MarkOwnedForTest("cthulhu");
 			GameModel.Instance.StartNewGame(CampaignBase.CampaignType.Cthulhu, freeFour);
+			// Seven Elder Signs take the game to the ocean, whose goal is four more; two of them are earned before the save.
+			for (int i = 0; i < 9; i++)
+				GameNotificationProcessor.Instance.PostNotification(new GameNotification(GameNotification.GameNotificationType.ElderSign, 1), GameModel.Instance.ActiveInvestigator);
+			Assert.Equal(11, GameModel.Instance.Campaign.CampaignGoalMaxQty);
 			Drain(GameModel.Instance.GameStateSave());
 
 			GooglePlayBilling.ClearOwnedForTest();
@@ -130,6 +134,7 @@ public class ModelTests
 			Drain(GameModel.Instance.GameStateLoad());
 			Assert.True(GameModel.Instance.GameInitialized);
 			Assert.Equal(CampaignBase.CampaignType.Cthulhu, GameModel.Instance.Campaign.ID);
+			Assert.Equal(11, GameModel.Instance.Campaign.CampaignGoalMaxQty);
 		}
 	}
 
