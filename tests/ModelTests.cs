@@ -74,6 +74,17 @@ public class ModelTests
 			model.DebugAddDoomTrack();
 			model.DebugAddDoomTrack();
 			model.GetAllInvestigators()[1].AffectStamina(-2);
+			// A monster defeated during the location but not yet removed stands before a live one on the same location.
+			Location lair = model.GetAvailableLocations().First(l => l.AcceptsMonsters && l.ID != Location.LocationID.Entrance);
+			Monster defeated = model.Campaign.DrawMonsterFromCup();
+			Monster live = model.Campaign.DrawMonsterFromCup();
+			foreach (Monster monster in new[] { defeated, live })
+			{
+				Assert.True(lair.AssignMonsterToLocation(monster));
+				GameNotificationProcessor.Instance.PostNotification(new GameNotification(GameNotification.GameNotificationType.MonsterAppeared), monster, lair);
+			}
+			defeated.IsPendingComplete = true;
+			List<Monster.MonsterID> logged = model.MonsterHistory.Log.Select(e => e.idMonster).ToList();
 			List<Location.LocationID> locations = model.GetAvailableLocations().Select(l => l.ID).ToList();
 			List<string> investigators = model.GetAllInvestigators().Select(Describe).ToList();
 			Assert.Equal(1, Drain(model.GameStateSave()));
@@ -91,6 +102,11 @@ public class ModelTests
 			Assert.Equal(Investigator.InvestigatorID.NUN, model.ActiveInvestigator.ID);
 			Assert.Equal(3, model.Clock.Value);
 			Assert.Equal(2, model.Campaign.CampaignFailQty);
+			Location loadedLair = model.GetAvailableLocations().Single(l => l.ID == lair.ID);
+			Monster loadedLive = Assert.Single(loadedLair.GetMonsterTasks());
+			Assert.Equal(live.MonsterTaskID, loadedLive.MonsterTaskID);
+			Assert.False(loadedLive.IsPendingComplete);
+			Assert.Equal(logged.Where(id => id != defeated.MonsterTaskID), model.MonsterHistory.Log.Select(e => e.idMonster));
 		}
 	}
 
@@ -101,6 +117,10 @@ public class ModelTests
 		{
 			GooglePlayBilling.MarkOwnedForTest("cthulhu");
 			GameModel.Instance.StartNewGame(CampaignBase.CampaignType.Cthulhu, freeFour);
+			// Seven Elder Signs take the game to the ocean, whose goal is four more; two of them are earned before the save.
+			for (int i = 0; i < 9; i++)
+				GameNotificationProcessor.Instance.PostNotification(new GameNotification(GameNotification.GameNotificationType.ElderSign, 1), GameModel.Instance.ActiveInvestigator);
+			Assert.Equal(11, GameModel.Instance.Campaign.CampaignGoalMaxQty);
 			Drain(GameModel.Instance.GameStateSave());
 
 			GooglePlayBilling.ClearOwnedForTest();
@@ -114,6 +134,7 @@ public class ModelTests
 			Drain(GameModel.Instance.GameStateLoad());
 			Assert.True(GameModel.Instance.GameInitialized);
 			Assert.Equal(CampaignBase.CampaignType.Cthulhu, GameModel.Instance.Campaign.ID);
+			Assert.Equal(11, GameModel.Instance.Campaign.CampaignGoalMaxQty);
 		}
 	}
 
