@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The campaigns' own rules (J29-J32) through the Game scene; a paid pack is marked owned by the test, as the billing stand-in lets only a test do.
+// The campaigns' own rules through the Game scene; a paid pack is marked owned by the test, as the billing stand-in lets only a test do.
 public class CampaignTests
 {
 	static TestSession NewGame(string pack, CampaignBase.CampaignType campaign, params Investigator.InvestigatorID[] team)
@@ -20,7 +20,7 @@ public class CampaignTests
 			GameNotificationProcessor.Instance.PostNotification(new GameNotification(type, data), source);
 	}
 
-	// J29: on the ocean a die dragged onto the investigation pool lowers it by the die's investigation value; once the pending
+	// On the ocean a die dragged onto the investigation pool lowers it by the die's investigation value; once the pending
 	// dice cover the pool it refuses the next one, which stays in the tray.
 	[Fact]
 	public void TheInvestigationPoolTakesDiceUntilTheyCoverIt()
@@ -51,7 +51,7 @@ public class CampaignTests
 		}
 	}
 
-	// J30: the game opens on the battle before the museum, whose win pays 2 trophies; in the museum the supplies dialog sells a
+	// The game opens on the battle before the museum, whose win pays 2 trophies; in the museum the supplies dialog sells a
 	// supply for them, refuses one more, and closes.
 	[Fact]
 	public void TheMuseumSellsASupplyForTwoTrophies()
@@ -84,7 +84,7 @@ public class CampaignTests
 		}
 	}
 
-	// J31: with both ally slots full a third ally opens the choose-ally dialog, whose two choices fill the slots and are saved;
+	// With both ally slots full a third ally opens the choose-ally dialog, whose two choices fill the slots and are saved;
 	// the Cairo stage ends at the midnight after eight clock advances, the desert stage at six elder signs, and the battle at
 	// Where Are We won begins stage 3.
 	[Fact]
@@ -122,7 +122,7 @@ public class CampaignTests
 		}
 	}
 
-	// J32: Tsathoggua's entrance sells at twice Yig's prices (clue 1, common 2, unique 3, spell 2, elder sign 10), and a purchase
+	// Tsathoggua's entrance sells at twice Yig's prices (clue 1, common 2, unique 3, spell 2, elder sign 10), and a purchase
 	// spends the doubled price.
 	[Fact]
 	public void TsathogguasEntranceSellsAtTwiceThePrice()

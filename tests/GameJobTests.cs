@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The in-game jobs (J10-J22) driven through the player's Game scene and commands.
+// The in-game jobs driven through the player's Game scene and commands.
 public class GameJobTests
 {
 	internal const string Roll = "tap locationPlay/diceView/diceActionView/buttonRoll";
@@ -65,7 +65,7 @@ public class GameJobTests
 		return show.Split('\n').Count(line => line.StartsWith("DialogManager/FullDialogs/" + dialog + "/LocationResult(Clone)") && line.Contains("{ResultView}"));
 	}
 
-	// J10 success: the last task completed opens the success dialog with one ResultView tile per reward; Confirm awards them.
+	// Success: the last task completed opens the success dialog with one ResultView tile per reward; Confirm awards them.
 	[Fact]
 	public void CompletingTheLastTaskListsTheRewardsAndConfirmAwardsThem()
 	{
@@ -97,7 +97,7 @@ public class GameJobTests
 		}
 	}
 
-	// J10 fail: before the first roll the fail button only leaves; after a roll it opens the fail dialog with the penalty tiles, applied on Confirm.
+	// Fail: before the first roll the fail button only leaves; after a roll it opens the fail dialog with the penalty tiles, applied on Confirm.
 	[Fact]
 	public void FailButtonLeavesBeforeTheFirstRollAndAfterItListsAndAppliesThePenalties()
 	{
@@ -132,7 +132,7 @@ public class GameJobTests
 		}
 	}
 
-	// J14: after a location ends the next investigator gets the turn, the clock advances once, and the game then waits for that player.
+	// After a location ends the next investigator gets the turn, the clock advances once, and the game then waits for that player.
 	[Fact]
 	public void EndOfTurnHandsOverToTheNextInvestigatorAndAdvancesTheClockOnce()
 	{
@@ -159,7 +159,7 @@ public class GameJobTests
 		}
 	}
 
-	// J15: the fourth turn's end strikes midnight; the Mythos effect is shown as a tile and Next applies it.
+	// The fourth turn's end strikes midnight; the Mythos effect is shown as a tile and Next applies it.
 	[Fact]
 	public void MidnightShowsTheMythosEffectAndNextAppliesIt()
 	{
@@ -192,7 +192,7 @@ public class GameJobTests
 		}
 	}
 
-	// J11: an item is used through its dialog at its timing: the Axe adds the yellow die before the roll; a spell does nothing before
+	// An item is used through its dialog at its timing: the Axe adds the yellow die before the roll; a spell does nothing before
 	// the first roll and, after it, locks the die dropped in its dialog.
 	[Fact]
 	public void ItemsAndSpellsAreUsedThroughTheirDialogsAtTheirTiming()
@@ -234,7 +234,7 @@ public class GameJobTests
 		return line.Substring(0, line.IndexOf(' '));
 	}
 
-	// J13: at the entrance a first aid the trophies cannot pay is refused and the turn goes on; the free one heals, moves the
+	// At the entrance a first aid the trophies cannot pay is refused and the turn goes on; the free one heals, moves the
 	// investigator to the entrance and ends the turn.
 	[Fact]
 	public void EntranceFirstAidRefusesWhatTheTrophiesCannotPayAndHealsForFree()
@@ -268,7 +268,7 @@ public class GameJobTests
 		}
 	}
 
-	// J16: monsters that appear are counted in the header, and the monster log pages through them with Next and Prev.
+	// Monsters that appear are counted in the header, and the monster log pages through them with Next and Prev.
 	[Fact]
 	public void MonsterLogPagesThroughTheMonstersThatAppeared()
 	{
@@ -306,7 +306,7 @@ public class GameJobTests
 		}
 	}
 
-	// J21: team status opens on the active investigator and shows the one selected, with health and inventory from the model.
+	// Team status opens on the active investigator and shows the one selected, with health and inventory from the model.
 	[Fact]
 	public void TeamStatusShowsTheSelectedInvestigator()
 	{
@@ -331,7 +331,7 @@ public class GameJobTests
 		}
 	}
 
-	// J17: the Ancient One button shows the Ancient One, its goal and its doom track; confirm closes it.
+	// The Ancient One button shows the Ancient One, its goal and its doom track; confirm closes it.
 	[Fact]
 	public void AncientOneInfoShowsTheGoalAndTheDoomTrack()
 	{
@@ -348,7 +348,7 @@ public class GameJobTests
 		}
 	}
 
-	// J22: Pause (Escape) → Leave → Save & Exit goes back to the main menu with the game still saved as in progress.
+	// Pause (Escape) → Leave → Save & Exit goes back to the main menu with the game still saved as in progress.
 	[Fact]
 	public void PauseSaveAndExitReturnsToTheMainMenuWithTheGameInProgress()
 	{
@@ -367,7 +367,7 @@ public class GameJobTests
 		}
 	}
 
-	// J22: Pause → Leave → Resign asks for a confirmation, then ends the game as resigned and shows the Results.
+	// Pause → Leave → Resign asks for a confirmation, then ends the game as resigned and shows the Results.
 	[Fact]
 	public void PauseResignEndsTheGameInTheResults()
 	{
@@ -387,7 +387,7 @@ public class GameJobTests
 		}
 	}
 
-	// J19: Elder Signs posted one by one win exactly at the Ancient One's maximum: the victory dialog, then the Results.
+	// Elder Signs posted one by one win exactly at the Ancient One's maximum: the victory dialog, then the Results.
 	[Fact]
 	public void ElderSignsUpToTheMaximumWinTheGame()
 	{
@@ -412,7 +412,7 @@ public class GameJobTests
 		}
 	}
 
-	// J19: doom posted one at a time fills the track; the Ancient One awakes, devours the team and the game is lost.
+	// Doom posted one at a time fills the track; the Ancient One awakes, devours the team and the game is lost.
 	[Fact]
 	public void AFullDoomTrackAwakensTheAncientOneAndLosesTheGame()
 	{

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 5 (J7-J9, J12: location play with dice) and issue 6 (the nameplate), through the Game scene and the player's commands.
+// Location play with dice and the nameplate, through the Game scene and the player's commands.
 // Azathoth with this team draws, among others, Medusa Exhibit (strict order: Terror, Lore, 7 Investigation; terror effect: discard the terror dice),
 // Late Night Break In (a 6 Investigation task) and The Missing Records (no effect); the seeded first roll is Inv3, Inv2, Terror, Inv2, Inv3, Terror.
 public class LocationPlayTests
@@ -49,7 +49,7 @@ public class LocationPlayTests
 		return TestSession.Live<LocationPlayView>().taskViews[index].ModelObject;
 	}
 
-	// J7: the roll button rolls the pool in the model, and show prints each rolled face on its die.
+	// The roll button rolls the pool in the model, and show prints each rolled face on its die.
 	[Fact]
 	public void RollButtonRollsTheDiceAndShowPrintsEachFace()
 	{
@@ -77,7 +77,7 @@ public class LocationPlayTests
 		}
 	}
 
-	// J8 by drag: a matching die dropped on a task completes it in the model, the die is used and the player may roll again.
+	// By drag: a matching die dropped on a task completes it in the model, the die is used and the player may roll again.
 	[Fact]
 	public void DraggingAMatchingDieOntoATaskCompletesIt()
 	{
@@ -97,7 +97,7 @@ public class LocationPlayTests
 		}
 	}
 
-	// J8 by taps: a tapped task becomes active, each tapped die goes to it; the task completes only when its dice are all there.
+	// By taps: a tapped task becomes active, each tapped die goes to it; the task completes only when its dice are all there.
 	[Fact]
 	public void TappingATaskThenItsDiceCompletesIt()
 	{
@@ -122,7 +122,7 @@ public class LocationPlayTests
 		}
 	}
 
-	// J9: a die given to the vortex is lost, and the location's terror effect (discard the terror dice) fires on the rolled terror faces.
+	// A die given to the vortex is lost, and the location's terror effect (discard the terror dice) fires on the rolled terror faces.
 	[Fact]
 	public void DieDraggedOntoTheVortexIsLostWithTheTerrorEffects()
 	{
@@ -145,7 +145,7 @@ public class LocationPlayTests
 		}
 	}
 
-	// J12: after the Nun fails The Missing Records the Professor's turn comes; he goes there too, and a die he drags onto
+	// After the Nun fails The Missing Records the Professor's turn comes; he goes there too, and a die he drags onto
 	// the Nun's portrait is held for her through the next roll.
 	[Fact]
 	public void DieDraggedOntoAnAssistPortraitIsHeldForThatInvestigator()
@@ -212,7 +212,7 @@ public class LocationPlayTests
 		Assert.Equal(home, control.position);
 	}
 
-	// Issue 6: on the map the nameplate opens and closes the location's preview; in play it opens and closes the
+	// On the map the nameplate opens and closes the location's preview; in play it opens and closes the
 	// location's info pane, and no roll happens while that pane is open.
 	[Fact]
 	public void NameplateTogglesThePreviewBeforePlayAndTheInfoDuringPlay()

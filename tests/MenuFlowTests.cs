@@ -9,7 +9,7 @@ public class MenuFlowTests
 {
 	static readonly string[] team = { "Nun Name", "Professor Name", "Author Name", "Private Eye Name" };
 
-	// J2: Play lists the four free Ancient Ones first and the paid ones locked behind Buy; Next goes to the investigator pick, where Random draws a team.
+	// Play lists the four free Ancient Ones first and the paid ones locked behind Buy; Next goes to the investigator pick, where Random draws a team.
 	[Fact]
 	public void PlayListsTheAncientOnesLockedOnesCannotGoNextAndRandomDrawsAFreeTeam()
 	{
@@ -56,7 +56,7 @@ public class MenuFlowTests
 		}
 	}
 
-	// J3: the investigator pick pages through its pages (pips follow), takes four investigators by taps and a drag, and Start opens the game with that team.
+	// The investigator pick pages through its pages (pips follow), takes four investigators by taps and a drag, and Start opens the game with that team.
 	[Fact]
 	public void PickFourInvestigatorsAndStartOpensTheGameWithThatTeam()
 	{
@@ -89,7 +89,7 @@ public class MenuFlowTests
 		}
 	}
 
-	// J4: a game saved by the dice roll survives a quit; Play → Continue resumes it with the same team and Ancient One.
+	// A game saved by the dice roll survives a quit; Play → Continue resumes it with the same team and Ancient One.
 	[Fact]
 	public void ContinueResumesTheSavedGame()
 	{
@@ -117,7 +117,7 @@ public class MenuFlowTests
 		}
 	}
 
-	// J20: resigning ends the game in the Results scene with the score and its breakdown; the name saved there is in the main menu's high scores.
+	// Resigning ends the game in the Results scene with the score and its breakdown; the name saved there is in the main menu's high scores.
 	[Fact]
 	public void ResignShowsResultsAndTheSavedNameReachesTheHighScores()
 	{

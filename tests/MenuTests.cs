@@ -15,7 +15,7 @@ public class MenuTests
 		}
 	}
 
-	// J23: the toggles change AudioManager and GameOptions, and the choice is still there after a quit and a restart.
+	// The toggles change AudioManager and GameOptions, and the choice is still there after a quit and a restart.
 	[Fact]
 	public void OptionsTogglesChangeTheSettingsAndSurviveARestart()
 	{
@@ -44,7 +44,7 @@ public class MenuTests
 		}
 	}
 
-	// J24: the scores panel lists the saved leaderboard, Reset (confirmed) puts the default one back; Credits shows the copyright.
+	// The scores panel lists the saved leaderboard, Reset (confirmed) puts the default one back; Credits shows the copyright.
 	[Fact]
 	public void HighScoresListTheLeaderboardAndResetClearsItAndCreditsShow()
 	{
@@ -73,7 +73,7 @@ public class MenuTests
 		}
 	}
 
-	// J25: Help opens the guide on its first topic, Next moves to the next topic, Close goes back to the main menu.
+	// Help opens the guide on its first topic, Next moves to the next topic, Close goes back to the main menu.
 	[Fact]
 	public void HelpGuideOpensPagesOnAndCloses()
 	{
@@ -100,7 +100,7 @@ public class MenuTests
 		}
 	}
 
-	// J26: the store lists the three expansions; a purchase is answered unpaid in the game's words, a restore finds nothing, and the pack stays locked.
+	// The store lists the three expansions; a purchase is answered unpaid in the game's words, a restore finds nothing, and the pack stays locked.
 	[Fact]
 	public void StorePurchaseIsAnsweredUnpaidAndThePackStaysLocked()
 	{
@@ -136,7 +136,7 @@ public class MenuTests
 		}
 	}
 
-	// J27: a tabletop game in the store opens its page through Application.OpenURL.
+	// A tabletop game in the store opens its page through Application.OpenURL.
 	[Fact]
 	public void MoreGamesOpensTheProductPage()
 	{
@@ -152,7 +152,7 @@ public class MenuTests
 		}
 	}
 
-	// J28: Exit quits the application.
+	// Exit quits the application.
 	[Fact]
 	public void ExitQuitsTheApplication()
 	{
