@@ -282,7 +282,7 @@ public class TaskView : MonoBehaviour {
 		m.colors = newColors;
 
 		foreach(TaskIconView iconView in taskIcons) {
-			iconView.SetDisabled(isEnabled);
+			iconView.SetEnabled(isEnabled);
 		}
 	}
 

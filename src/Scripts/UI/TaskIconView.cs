@@ -250,7 +250,7 @@ public class TaskIconView : MonoBehaviour
 		}
 	}
 	
-	public void SetDisabled(bool isEnabled)
+	public void SetEnabled(bool isEnabled)
 	{
 		// an empty sprite that was not populated totally fails at this let it go
 		if (isEnabled)
