@@ -741,19 +741,9 @@ public class HeaderViewController : MonoBehaviour
 			break;
 
 			case GameNotification.GameNotificationType.InventoryUse_Available:
-			{
-				investigatorMiniView.ShowInventoryButtonHighlight(true);
-				prevInventoryState = investigatorMiniView.InventoryBag;
-				if(!isInputAllowed)
-				{
-					investigatorMiniView.InventoryBag = InvestigatorHeaderView.InventoryBagState.Disabled;
-				}
-			}
-			break;
-
 			case GameNotification.GameNotificationType.InventoryUse_Unavailable:
 			{
-				investigatorMiniView.ShowInventoryButtonHighlight(false);
+				investigatorMiniView.ShowInventoryButtonHighlight(toHandle.ID == GameNotification.GameNotificationType.InventoryUse_Available);
 				prevInventoryState = investigatorMiniView.InventoryBag;
 				if(!isInputAllowed)
 				{
