@@ -51,6 +51,23 @@ public class CampaignTests
 		}
 	}
 
+	// The investigator whose turn opens the ocean dies while its dialog shows; once the dialogs close the turn passes on.
+	[Fact]
+	public void AnInvestigatorWhoDiesAsTheOceanOpensPassesTheTurnOn()
+	{
+		using (TestSession s = NewGame("cthulhu", CampaignBase.CampaignType.Cthulhu, Investigator.InvestigatorID.DOCTOR, Investigator.InvestigatorID.STUDENT))
+		{
+			s.Run("tap dialogNewGame/buttonConfirm", "wait 2");
+			Post(GameNotification.GameNotificationType.ElderSign, 1, GameModel.Instance.ActiveInvestigator, 7);
+			s.Run("wait 10");
+			Investigator student = GameModel.Instance.ActiveInvestigator;
+			Assert.Equal(Investigator.InvestigatorID.STUDENT, student.ID);
+			Post(GameNotification.GameNotificationType.StaminaCurrent, -student.CurrentStamina, student);
+			s.Run("wait 1", "tap dialogOceanBegin/buttonConfirm", "wait 3", "tap dialogInvestigatorDead/buttonConfirm", "wait 10");
+			Assert.Equal(Investigator.InvestigatorID.DOCTOR, GameModel.Instance.ActiveInvestigator.ID);
+		}
+	}
+
 	// The game opens on the battle before the museum, whose win pays 2 trophies; in the museum the supplies dialog sells a
 	// supply for them, refuses one more, and closes.
 	[Fact]

@@ -460,6 +460,7 @@ public class GameController : MonoBehaviour
         {
             yield return null;
         }
+        endTurnProcessing = false;
         if (model.ActiveInvestigator.Status != Investigator.InvestigatorState.Playable)
         {
             yield return new WaitForSeconds(header.transitionBlinds.AnimateBlindsStandardSpeed(1f));
@@ -471,7 +472,6 @@ public class GameController : MonoBehaviour
         }
 
         SetAllInputAllowed(true);
-        endTurnProcessing = false;
     }
 
     protected IEnumerator CoroutineMidnightSequence()
